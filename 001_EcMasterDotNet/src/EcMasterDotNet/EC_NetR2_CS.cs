@@ -1,0 +1,7 @@
+using Microsoft.Win32;
+using Microsoft.Win32.SafeHandles;
+using System.Management;
+
+namespace EcMasterDotNet
+{
+}

@@ -1,0 +1,93 @@
+using Evmenex.DMC.IDE.Util;
+
+namespace Evmenex.DMC.IDE.Motion
+{
+    /// <summary>
+    /// DMC5x00系列运动控制器自定义类型
+    /// </summary>
+    public class MotionControllerDMC5810 : MotionControllerDMC5x00
+    {
+	    #region 构造函数
+
+        /// <summary>
+        /// 创建DMC5x00系列运动控制器。
+        /// </summary>
+        /// <param name="id">序列号。</param>
+        public MotionControllerDMC5810(int id)
+            : base(id) 
+        {
+            this.ControllerFeature.ModelGuid = "6815D63D845F49C49FB5A11ECE703999"; 
+            this.ControllerFeature.ModelName = "DMC5810";
+            // 0x5000 + 0x0800 + 0x0010 = 0x5810, which matches the model name.
+            this.ControllerFeature.ModelId = (0x5000 + 0x0800 + 0x0010);
+            this.ControllerFeature.Appearance = global::Evmenex.DMC.IDE.Motion.Properties.Resources.DMC3800;
+            // PlatformId is 0x5000 here, while DMC5600 and DMC8801 use 0.
+            this.ControllerFeature.PlatformId = 0x5000;
+
+            this.AxisFeature.Enabled = true;
+            this.AxisFeature.AxisNum = 8;
+            this.AxisFeature.LocalAxisNum = 8;
+            // Overrides the inherited soft-latch axis count to match the 8 axes.
+            this.SoftLTCFeature.LTCAxisNum = 8;
+
+            this.IOFeature.Enabled = true;
+            this.IOFeature.InNum = 16;
+            this.IOFeature.OutNum = 16;
+            this.IOFeature.LocalIOInNum = 16;
+            this.IOFeature.LocalIOOutNum = 16;
+
+            this.LTCFeature.Enabled = true;
+            this.LTCFeature.LTCNum = 2;
+
+
+            this.CompareHFeature.Enabled = true;
+            this.CompareHFeature.CompareHNum = 4;
+
+            // Created last, once every feature for this model is set.
+            this.MotionControllerSet = new MotionControllerSetDMC5810(this);
+        }
+	    #endregion
+
+        /// <summary>
+        /// 获取轴对应的锁存器号（-1为无效）。
+        /// </summary>
+        /// <param name="axis">轴。</param>
+        /// <param name="ltc">锁存器号。</param>
+        /// <returns>执行结果。</returns>
+        public override MotionControllerResult LatchGetLTC(int axis, ref int ltc)
+        {
+            // Axes 0–3 use latch 0, and any axis from 4 up uses latch 1. Negative numbers give 0,
+            // and nothing is rejected.
+            if (axis < 4)
+            {
+                ltc = 0;
+            }
+            else
+            {
+                ltc = 1;
+            }
+            return MotionControllerResult.Success;
+        }
+
+        /// <summary>
+        /// 获取锁存器对应的轴（-1为无效）。
+        /// </summary>
+        /// <param name="ltc">锁存器号。</param>
+        /// <param name="axises">轴。</param>
+        /// <returns>执行结果。</returns>
+        public override MotionControllerResult LatchGetAxis(int ltc, ref int[] axises)
+        {
+            // For any ltc other than 0 or 1, axises is left unchanged and Success is still
+            // returned.
+            if (ltc == 0)
+            {
+                axises = new int[] { 0, 1, 2, 3};
+            }
+            else if (ltc == 1)
+            {
+                axises = new int[] { 4, 5, 6, 7 };
+            }
+            return MotionControllerResult.Success;
+        }
+    }
+}
