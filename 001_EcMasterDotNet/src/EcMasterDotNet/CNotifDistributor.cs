@@ -101,9 +101,9 @@ namespace EcMasterDotNet
             }
             else
             {
-                // The mask keeps only bits 16, 20, 24 and 28. Example: 0x00010005 becomes
+                // The mask keeps the high word. Example: 0x00010005 becomes
                 // 0x00010000 (error), and 0x00100003 becomes 0x00100000 (information).
-                switch (dwCode & 0x11110000)
+                switch (dwCode & 0xFFFF0000)
                 {
                     case 0x00000000:
                     case 0x00100000:
@@ -130,7 +130,7 @@ namespace EcMasterDotNet
         /// <summary>
         /// Allocate counters.
         /// </summary>
-        internal CNotifDistributor()
+        internal unsafe CNotifDistributor()
         {
             m_adwErrorCounter = new UInt32[40];
 

@@ -25,5 +25,9 @@ namespace DraneZa.Logger
         /// Error messages
         /// </summary>
         EError      = 4,
+        /// <summary>
+        /// Messages written whatever the level filter
+        /// </summary>
+        EAny        = 5,
     }
 }

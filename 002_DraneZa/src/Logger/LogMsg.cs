@@ -95,6 +95,7 @@ namespace DraneZa.Logger
         /// This is 4129; warnings must stay below 4200 to remain distinct from the error base.
         /// </summary>
         EWrnOutSyncMgrNotDef,               //< Sync manager for output is not defined for slave in xml
+        EWrnLanguageKeyNotMatch,            //< The key of a language file does not match the requested language id.
         #endregion
 
         #region Error level message id definitions
