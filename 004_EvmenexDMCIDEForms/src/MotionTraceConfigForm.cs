@@ -89,9 +89,9 @@ namespace Evmenex.DMC.IDE.Forms
             this.numericUpDown_TraceCycle.Value = _TraceConfiguration.TraceCycle;
             // The spin box's upper limit keeps one trace period within 250 ms of real-time cycles.
             // nCycleTime is in microseconds, so a 1000 µs cycle gives 250 / 1.0 = 250 and a 500 µs
-            // cycle gives 250 / 0.5 = 500. If the read failed and nCycleTime is still 0, the
-            // division yields infinity, and the int cast of that is not a usable limit.
-            this.numericUpDown_TraceCycle.Maximum = (int)(250 / (nCycleTime / 1000.0));
+            // cycle gives 250 / 0.5 = 500. If the read failed and nCycleTime is still 0, a 1 ms
+            // cycle is assumed, so the limit is 250.
+            this.numericUpDown_TraceCycle.Maximum = nCycleTime > 0 ? (int)(250 / (nCycleTime / 1000.0)) : 250;
 
             //丢失处理
             this.comboBox_LostHandle.SelectedIndex = (int)_TraceConfiguration.LostHandle;

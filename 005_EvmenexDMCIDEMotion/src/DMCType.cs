@@ -130,7 +130,13 @@ namespace Evmenex.DMC.IDE.Motion
         ActionAxisSpeed = 0x0100,
         ActionAxisRun = 0x0200,
         ActionAxisStop = 0x0400,
-        ActionPwm1 = 0x0800
+        ActionPwm1 = 0x0800,
+        SetIO = 0x1000,
+        MPG_IO = 0x2000,
+        SetIOPulse = 0x4000,
+        MPG_IO_Pulse = 0x8000,
+        CMP = 0x10000,
+        SynIO_OutputUnitPulse = 0x20000
 
     }
 
@@ -169,7 +175,8 @@ namespace Evmenex.DMC.IDE.Motion
         PulseDir = 0x1,
         ABx1 = 0x2,
         ABx2 = 0x4,
-        ABx4 = 0x8
+        ABx4 = 0x8,
+        DirPulse = 0x10
 
     }
     public enum EtherCATAxisRunModes
@@ -227,7 +234,24 @@ namespace Evmenex.DMC.IDE.Motion
         Twice_Dp = 0x40000,
         Once_Dp_Neg = 0X80000,
         OnceBack_Dp_Neg = 0x100000,
-        Twice_Dp_Neg = 0x200000
+        Twice_Dp_Neg = 0x200000,
+        Mode0 = Once,
+        Mode1 = OnceBack,
+        Mode2 = Twice,
+        Mode3 = OnceEZ,
+        Mode4 = EZ,
+        Mode5 = OnceBackEZ,
+        Mode6 = HomeLatch,
+        Mode7 = HomeEZLatch,
+        Mode8 = EZLatch,
+        Mode9 = HomeBackEZLatch,
+        Mode11 = ELBack,
+        Mode12 = ELTwice,
+        Mode13 = 0x400000,
+        EncoderZ = EZ,
+        Hard = 0x800000,
+        Limit0 = 0x1000000,
+        Limit1 = 0x2000000
 
     }
 
@@ -252,7 +276,9 @@ namespace Evmenex.DMC.IDE.Motion
     {
         None = 0x0,
         LowSpeed = 0x1,
-        HighSpeed = 0x2
+        HighSpeed = 0x2,
+        Low = LowSpeed,
+        High = HighSpeed
 
     }
 
@@ -306,7 +332,33 @@ namespace Evmenex.DMC.IDE.Motion
         EndAheadPWM = 256,
         PWM = 512,
         DA = 1024,
-        ChangeSpeed = 2048
+        ChangeSpeed = 2048,
+        SynIO_Input = WaitInput,
+        SynIO_Output_Lagging = StartDelayOutput,
+        SynIO_Output_Lead = EndAheadOutput,
+        SynIO_Output_Delay = EndDelayOutput,
+        SynIO_Output_Turn = Output,
+        SynPWM_Output_Lagging = StartDelayPWM,
+        SynPWM_Output_Lead = EndAheadPWM,
+        SynPWM_Output_Turn = PWM,
+        SynDa_Output = DA,
+        SpeedRatio = ChangeSpeed,
+        DO = Output,
+        DIO = WaitInput | Output,
+        AD = 0x1000,
+        Move = 0x2000,
+        Arc = 0x4000,
+        AwaitTrigger = 0x8000,
+        Trigger = 0x10000,
+        DelayDO = 0x20000,
+        ActionIOOnly = 0x40000,
+        ActionMPGIOOnly = 0x80000,
+        ActionHomeOnly = 0x100000,
+        ActionLTCOnly = 0x200000,
+        ActionSetLogicPosOnly = 0x400000,
+        LinerBufferLocal = 0x800000,
+        LinerBufferDual = 0x1000000,
+        LinerBufferMulti = 0x2000000
     }
 
     /// <summary>
@@ -326,7 +378,12 @@ namespace Evmenex.DMC.IDE.Motion
     {
         None = 0x0,
         Single = 0x1,
-        Buffer = 0x2
+        Buffer = 0x2,
+        Standard = Single,
+        Cycle = Buffer,
+        LTDMC = Single | Buffer,
+        MultiDynamics = 0x4,
+        MultiStatic = 0x8
 
     }
 
@@ -334,7 +391,9 @@ namespace Evmenex.DMC.IDE.Motion
     {
         Unkown = 0,
         Idle = 1,
-        Moving = 2
+        Moving = 2,
+        Done = Idle,
+        Busy = Moving
 
     }
 
@@ -355,7 +414,24 @@ namespace Evmenex.DMC.IDE.Motion
         Helix3Points = 0x100,
         Rectangle = 0x200,
         Move = 0x400,
-        ArcCenter2D = 0x800
+        ArcCenter2D = 0x800,
+        Arc = ArcCenter,
+        ARC2 = ArcRadius,
+        Helix = Arc3Points,
+        ArcSE = 0x1000,
+        Helical = 0x2000,
+        XY = 0x4000,
+        YZ = 0x8000,
+        ZX = 0x10000,
+        XYZ = 0x20000,
+        XZY = 0x40000,
+        YXZ = 0x80000,
+        YZX = 0x100000,
+        ZXY = 0x200000,
+        ZYX = 0x400000,
+        ZXA = 0x800000,
+        ZYA = 0x1000000,
+        ChangeDimension = 0x2000000
     }
 
     public enum MotionControllerAccSetTypes
@@ -380,7 +456,24 @@ namespace Evmenex.DMC.IDE.Motion
         DSTP = 0x0200,
         EMG = 0x0400,
         SON = 0x0800,
-        ERC = 0x1000
+        ERC = 0x1000,
+        Alarm = ALM,
+        Org = ORG,
+        HomeSwitch = ORG,
+        HomeLimit = ORG,
+        Rdy = RDY,
+        Ready = RDY,
+        InPosition = INP,
+        PositiveEndLimit = ELP,
+        NegativeEndLimit = ELN,
+        EL = ELP | ELN,
+        ELNPIO = ELP | ELN,
+        Adl = 0x2000,
+        Asl = 0x4000,
+        AxisIO = 0x8000,
+        CircardRapidStop = 0x10000,
+        IOInPut = 0x20000,
+        LibrarySparingLTC = 0x40000
     }
 
     public enum MotionControllerAxisIOOutStatusTypes
@@ -389,12 +482,13 @@ namespace Evmenex.DMC.IDE.Motion
         SEVON = 0x0001,
         ERC = 0x0002,
         SEVRST = 0x0004,
+        EnServoAlarmReset = SEVON | SEVRST
     }
 
     /// <summary>
     /// Bit mask of axis properties. A model lists the ones it supports by OR-ing them together.
     /// </summary>
-    public enum MotionControllerAxisProperty
+    public enum MotionControllerAxisProperty : long
     {
         None = 0x0000,
         Position = 0x0001,
@@ -408,7 +502,42 @@ namespace Evmenex.DMC.IDE.Motion
         AxisType = 0x0100,
         StateMachine = 0x0200,
         AxisErrorCode = 0x0400,
-        HomeResult = 0x0800       
+        HomeResult = 0x0800,
+        ALM = 0x1000L,
+        ALMInvert = 0x2000L,
+        AxisALMIOMap = 0x4000L,
+        AxisELNIOMap = 0x8000L,
+        AxisELPIOMap = 0x10000L,
+        AxisINPIOMap = 0x20000L,
+        AxisIOMap = 0x40000L,
+        AxisORGIOMap = 0x80000L,
+        Backlash = 0x100000L,
+        EL = 0x200000L,
+        ELEnabled = 0x400000L,
+        ELLogic = 0x800000L,
+        ELStop = 0x1000000L,
+        ESTOP = 0x2000000L,
+        EncodeMode = 0x4000000L,
+        EncodeReverse = 0x8000000L,
+        EncodeZInvert = 0x10000000L,
+        Gear = 0x20000000L,
+        Home = 0x40000000L,
+        HomeDirEnabled = 0x80000000L,
+        HomeElReturn = 0x100000000L,
+        HomeError = 0x200000000L,
+        HomeLatchSourceEnabled = 0x400000000L,
+        HomeModeInput = 0x800000000L,
+        INP = 0x1000000000L,
+        INPInvert = 0x2000000000L,
+        JOG = 0x4000000000L,
+        Liner = 0x8000000000L,
+        PTP = 0x10000000000L,
+        PulseMode = 0x20000000000L,
+        ServoMotor = 0x40000000000L,
+        Smooth = 0x80000000000L,
+        SoftLimit = 0x100000000000L,
+        Time = 0x200000000000L,
+        Wing = 0x400000000000L
     }
 
     /// <summary>
@@ -515,7 +644,13 @@ namespace Evmenex.DMC.IDE.Motion
         SpeedMode = 0x0040,
         LathSource = 0x0080,
         SetPos = 0x0100,
-        Result = 0x0200
+        Result = 0x0200,
+        StartSpped = StartSpeed,
+        Vel = Speed,
+        SMode = SCurve,
+        MoveMode = 0x0400,
+        SetMode = 0x0800,
+        TMode = 0x1000
     }
 
     public enum MotionControllerLinerProfileTypes
@@ -526,14 +661,23 @@ namespace Evmenex.DMC.IDE.Motion
         Speed = 0x0004,
         Acc = 0x0008,
         Dec = 0x0010,
-        SCurve = 0x0020
+        SCurve = 0x0020,
+        StartSpped = StartSpeed,
+        SMode = SCurve,
+        TMode = 0x0040,
+        Trapezoid = 0x0080,
+        Jerk = 0x0100,
+        Ellipse = 0x0200,
+        Parabola = 0x0400
     }
 
     public enum MotionControllerLookAheadModes
     {
         Mode0 = 0,
         Mode1 = 1,
-        Mode2 = 2
+        Mode2 = 2,
+        Arc = 4,
+        Line = 8
     }
 
     public enum MotionControllerMoveProfileTypes
@@ -544,7 +688,8 @@ namespace Evmenex.DMC.IDE.Motion
         Speed = 0x0004,
         Acc = 0x0008,
         Dec = 0x0010,
-        SCurve = 0x0020
+        SCurve = 0x0020,
+        StartSpped = StartSpeed
     }
 
     public enum MotionControllerPositionModes
@@ -563,7 +708,18 @@ namespace Evmenex.DMC.IDE.Motion
         NoSupport,
         NoConnect,
         Success,
-        Error
+        Error,
+        OK = Success,
+        Ok = Success,
+        SUCCESS = Success,
+        Successful = Success,
+        Sucess = Success,
+        Fail = Error,
+        Failed = Error,
+        Faild = Error,
+        NotOpened = NoConnect,
+        Disconnected = NoConnect,
+        Forbidden = NoSupport
     }
 
     public enum MotionControllerSetAxisTypes
@@ -634,7 +790,11 @@ namespace Evmenex.DMC.IDE.Motion
     {
         None = 0,
         Cmd = 1,
-        Encoder = 2
+        Encoder = 2,
+        Command = Cmd,
+        Encode = Encoder,
+        FB = Encoder,
+        Fdb = Encoder
     }
 
     public enum PWMFollowModes
@@ -811,5 +971,25 @@ namespace Evmenex.DMC.IDE.Motion
         Keyword = 6,
         LocalVar = 7,
         LocalArray = 8
+    }
+
+    /// <summary>
+    /// Model ids as the manager's scan reads them (low 20 bits of the card type).
+    /// </summary>
+    public enum MotionControllerBoardId
+    {
+        DMC3400 = 0x3400,
+        DMC3410 = 0x3410,
+        DMC3600 = 0x3600,
+        DMC3800 = 0x3800,
+        DMC3C00 = 0x3C00,
+        DMC5400 = 0x5400,
+        DMC5410 = 0x5410,
+        DMC5600 = 0x5600,
+        DMC5610 = 0x5610,
+        DMC5800 = 0x5800,
+        DMC5810 = 0x5810,
+        DMC5C00 = 0x5C00,
+        DMC5C10 = 0x5C10
     }
 }

@@ -6250,7 +6250,7 @@ namespace Evmenex.DMC.IDE.Motion
                 }
                 else
                 {
-                    if (AppGlobal.Instance.Language == AppLanguages.en_us)
+                    if (AppGlobal.Instance.Language == AppLanguages.English)
                     {
                         return item.Description_En_US;
                     }

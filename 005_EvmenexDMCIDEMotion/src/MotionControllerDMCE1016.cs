@@ -16,7 +16,7 @@ namespace Evmenex.DMC.IDE.Motion
 
             ControllerFeature.ModelGuid = "";
             ControllerFeature.ModelName = "DMC-E1016";
-            ControllerFeature.ModelId = 0x1016;
+            ControllerFeature.ModelId = 0x11016;
             ControllerFeature.Appearance = Evmenex.DMC.IDE.Motion.Properties.Resources.DMCE3016;
 
             ControllerFeature.PlatformId = 20480;

@@ -19,7 +19,7 @@ namespace Evmenex.DMC.IDE.Motion
             // resource, shared with the other DMC-E models.
             ControllerFeature.ModelGuid = "61BB801CAECF4D4D9ABEF5C10132BC22";
             ControllerFeature.ModelName = "DMC-E1164";
-            ControllerFeature.ModelId = 4452;
+            ControllerFeature.ModelId = 0x11164;
             ControllerFeature.Appearance = Evmenex.DMC.IDE.Motion.Properties.Resources.DMCE3016;
             // 20480 is the same value as the 0x5000 written in the DMCE5264 and DMCE3064
             // constructors.

@@ -18,7 +18,7 @@ namespace Evmenex.DMC.IDE.Motion
             // Left empty on this model, as on DMCE3032 and DMCE5264.
             ControllerFeature.ModelGuid = "";
             ControllerFeature.ModelName = "DMC-E3064";
-            ControllerFeature.ModelId = 12388;
+            ControllerFeature.ModelId = 0x13064;
             ControllerFeature.Appearance = Evmenex.DMC.IDE.Motion.Properties.Resources.DMCE3016;
             // 0x5000 is the same value DMCE1164 and DMCE3164 write as 20480.
             ControllerFeature.PlatformId = 0x5000;

@@ -19,7 +19,7 @@ namespace Evmenex.DMC.IDE.Motion
             // as the other DMC-E models do.
             ControllerFeature.ModelGuid = "61BB801CA4CF4B4D9ABEF3164132BC22";
             ControllerFeature.ModelName = "DMC-E3164";
-            ControllerFeature.ModelId = 12644;
+            ControllerFeature.ModelId = 0x13164;
             ControllerFeature.Appearance = Evmenex.DMC.IDE.Motion.Properties.Resources.DMCE3016;
             // 20480 equals the 0x5000 used in the DMCE5264 and DMCE3064 constructors.
             ControllerFeature.PlatformId = 20480;

@@ -1,7 +1,4 @@
 using DY.Core;
-using DY.NPlot;
-using DY.Server.Core;
-using Evmenex.DMC.IDE.Motion.Module;
 using System.Drawing.Drawing2D;
 using System.Resources;
 using System.Text;

@@ -10,14 +10,8 @@ namespace Evmenex.DMC.IDE.Motion
     /// GetLinerProfile, LinerStart, LinerPause, LinerStop, LinerBegin and LinerEnd do not check
     /// IsConnected.
     /// </summary>
-    public class MotionControllerLTDMC : MotionControllerBase
+    public partial class MotionControllerLTDMC : MotionControllerBase
     {
-        /// <summary>
-        /// Must be assigned before any call that reaches the card. A null Client throws
-        /// NullReferenceException on first use.
-        /// </summary>
-        public MotionClientLTDMC Client { get; set; }
-
         /// <summary>
         /// 获得轴运行模式
         /// </summary>

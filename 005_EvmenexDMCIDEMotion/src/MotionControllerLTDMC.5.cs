@@ -272,7 +272,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     // MulticoorDistance is sent as 0 and every other DelayMode as 1. The same
                     // mapping is used for AheadMode and for the PWM variants.
-                    success = Client.ContiDelayOutbitToStart((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.DelayValue, (ushort)(data.DelayMode == DelayOutputModes.MulticoorDistance ? 0 : 1), data.ReverseTime);
+                    success = Client.ContiDelayOutbitToStart((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.DelayValue, (ushort)(data.DelayMode == TimeDist.Dist ? 0 : 1), data.ReverseTime);
                 }
             }
             else if (type == typeof(LinerEndDelayOutput))
@@ -298,7 +298,7 @@ namespace Evmenex.DMC.IDE.Motion
                 }
                 else
                 {
-                    success = Client.ContiAheadOutbitToStop((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.AheadValue, (ushort)(data.AheadMode == AheadOutputModes.MulticoorDistance ? 0 : 1), data.ReverseTime);
+                    success = Client.ContiAheadOutbitToStop((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.AheadValue, (ushort)(data.AheadMode == TimeDist.Dist ? 0 : 1), data.ReverseTime);
                 }
             }
             else if (type == typeof(LinerOutput))
@@ -348,7 +348,7 @@ namespace Evmenex.DMC.IDE.Motion
                 }
                 else
                 {
-                    success = Client.ContiDelayPwmToStart((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.DelayValue,  (ushort)(data.DelayMode == DelayOutputModes.MulticoorDistance ? 0 : 1), data.ReverseTime);
+                    success = Client.ContiDelayPwmToStart((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.DelayValue,  (ushort)(data.DelayMode == TimeDist.Dist ? 0 : 1), data.ReverseTime);
                 }
             }
             else if (type == typeof(LinerEndAheadPWM))
@@ -360,7 +360,7 @@ namespace Evmenex.DMC.IDE.Motion
                 }
                 else
                 {
-                    success = Client.ContiAheadPwmToStop((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.AheadValue, (ushort)(data.AheadMode == AheadOutputModes.MulticoorDistance ? 0 : 1), data.ReverseTime);
+                    success = Client.ContiAheadPwmToStop((ushort)liner, (ushort)data.IO, (ushort)(data.Status ? 1 : 0), data.AheadValue, (ushort)(data.AheadMode == TimeDist.Dist ? 0 : 1), data.ReverseTime);
                 }
             }
             else if (type == typeof(LinerPWM))

@@ -5,7 +5,6 @@ using System.IO.Ports;
 using System.Net.Sockets;
 using System.Xml.Serialization;
 
-using DY.MC;
 
 namespace Evmenex.DMC.IDE.Motion
 {

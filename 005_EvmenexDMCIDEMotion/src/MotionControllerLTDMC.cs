@@ -6,7 +6,7 @@ namespace Evmenex.DMC.IDE.Motion
     /// <summary>
     /// LTDMC运动控制器
     /// </summary>
-    public class MotionControllerLTDMC : MotionControllerBase
+    public partial class MotionControllerLTDMC : MotionControllerBase
     {
         #region ※固有属性
 

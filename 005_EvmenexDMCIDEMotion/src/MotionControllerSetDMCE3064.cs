@@ -24,6 +24,14 @@ namespace Evmenex.DMC.IDE.Motion
 
         }
 
+        /// <summary>
+        /// 同系列(DMCE1164/DMCE3032/DMCE3164)设置共用此类的参数初始化
+        /// </summary>
+        protected MotionControllerSetDMCE3064(MotionControllerLTDMC motion)
+            : base(motion)
+        {
+        }
+
         #region Init 初始化
         /// <summary>
         /// 参数初始化

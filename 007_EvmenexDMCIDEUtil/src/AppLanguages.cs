@@ -9,6 +9,8 @@ namespace Evmenex.DMC.IDE.Util
         /// Covers every culture other than en-US, including the zh-CN fallback.
         /// </summary>
         Default,
-        English
+        English,
+        zh_cn,
+        en_us
     }
 }
