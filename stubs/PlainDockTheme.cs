@@ -71,12 +71,18 @@ namespace WeifenLuo.WinFormsUI.Docking
         {
             public DockPaneStripBase CreateDockPaneStrip(DockPane pane) => new Strip(pane);
             public DockPaneCaptionBase CreateDockPaneCaption(DockPane pane) => new Caption(pane);
-            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel) => new AutoHide(panel);
+            public AutoHideStripBase CreateAutoHideStrip(DockPanel panel)
+            {
+                // This theme has no drop indicators (the drag factories below give null), so the user's drag-to-dock is switched off.
+                panel.AllowEndUserDocking = false;
+                return new AutoHide(panel);
+            }
+
             public DockPanel.AutoHideWindowControl CreateAutoHideWindow(DockPanel panel) => new DockPanel.AutoHideWindowControl(panel);
             public DockWindow CreateDockWindow(DockPanel dockPanel, DockState dockState) => new Window(dockPanel, dockState);
             public DockPane.SplitterControlBase CreateSplitterControl(DockPane pane) => new DockPane.SplitterControlBase(pane);
             public SplitterBase CreateSplitterControl(ISplitterHost host) => new Splitter(host);
-            public DockPanel.DockDragHandler.DockIndicator CreateDockIndicator(DockPanel.DockDragHandler handler) => new DockPanel.DockDragHandler.DockIndicator(handler);
+            public DockPanel.DockDragHandler.DockIndicator CreateDockIndicator(DockPanel.DockDragHandler handler) => null;
             public DockPanel.IPaneIndicator CreatePaneIndicator(ThemeBase theme) => null;
             public DockPanel.IPanelIndicator CreatePanelIndicator(DockStyle style, ThemeBase theme) => null;
             public DockOutlineBase CreateDockOutline() => null;

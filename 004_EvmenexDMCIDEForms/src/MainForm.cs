@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Evmenex.DMC.IDE.Motion;
 using Evmenex.DMC.IDE.Util;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -28,6 +29,20 @@ namespace Evmenex.DMC.IDE.Forms
         {
             FormContext.MainForm = this;
             InitializeComponent();
+            MotionControllerContext.MessageOutput += MotionControllerContext_MessageOutput;
+            RefreshCards();
+        }
+
+        private void MotionControllerContext_MessageOutput(object sender, MessageOutputEventArgs e)
+        {
+            AppendOutput((e.IsError ? "错误: " : "") + e.Message);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            MotionControllerContext.MessageOutput -= MotionControllerContext_MessageOutput;
+            MotionControllerContext.Manager.Close();
+            base.OnFormClosed(e);
         }
 
         private void InitializeComponent()
@@ -128,18 +143,32 @@ namespace Evmenex.DMC.IDE.Forms
 
         public void WarmReset(IMotion motion)
         {
+            ((MotionControllerBase)motion).WarmReset();
         }
 
         public void ColdReset(IMotion motion)
         {
+            ((MotionControllerBase)motion).ColdReset();
         }
 
         public void OriginalReset(IMotion motion)
         {
+            ((MotionControllerBase)motion).OriginalReset();
         }
 
+        /// <summary>
+        /// 扫描控制卡, 每张卡一个资源树节点
+        /// </summary>
         public void RefreshCards()
         {
+            MotionControllerContext.Manager.Init();
+            treeView_Cards.Nodes.Clear();
+            foreach (MotionControllerBase motion in MotionControllerContext.Manager.Items)
+            {
+                TreeNode node = treeView_Cards.Nodes.Add(string.Format("{0} ({1}, {2})", motion.Name,
+                    motion.ControllerFeature.ModelName, motion.IsConnected ? "已连接" : "未连接"));
+                node.Tag = motion;
+            }
         }
     }
 

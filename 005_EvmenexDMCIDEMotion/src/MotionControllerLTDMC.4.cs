@@ -1025,8 +1025,8 @@ namespace Evmenex.DMC.IDE.Motion
 
             if (ret)
             {
-                // Any nonzero state, whichever bit is set, counts as Busy.
-                state = (s == 0 ? LinerStates.Done : LinerStates.Busy);
+                // 0 means the coordinate system is still running, as in IsMoving and LinerEnd.
+                state = (s == 0 ? LinerStates.Busy : LinerStates.Done);
                 return MotionControllerResult.Success;
             }
             else
