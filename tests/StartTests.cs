@@ -5,6 +5,7 @@ using Xunit;
 
 namespace EvmenexDMCIDE.Tests
 {
+    [Collection("Card")]
     public class StartTests
     {
         [Fact]

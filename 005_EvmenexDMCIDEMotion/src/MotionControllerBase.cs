@@ -620,6 +620,7 @@ namespace Evmenex.DMC.IDE.Motion
                 struct_Axis_Slave_Info slave_info = new struct_Axis_Slave_Info();
                 MotionControllerResult slave_ret = MotionControllerResult.Error;
                 controller.AxisList.Clear();
+                controller.AxisAddrList.Clear();
                 for (index = 0; index < controller.AxisFeature.AxisNum; index++)
                 {
                     slave_ret = controller.NmcGetAxisSlaveInfo(index, ref slave_info);
