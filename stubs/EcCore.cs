@@ -764,8 +764,8 @@ namespace EcCore
 
         public class Pdo
         {
-            internal uint Index;
-            internal bool Assigned;
+            public uint Index { get; internal set; }
+            public bool Assigned { get; internal set; }
 
             internal Pdo(EcEniSlavePdo.Pdo p)
             {
@@ -969,6 +969,11 @@ namespace EcCore
         {
             _InitCmds.RemoveAll(c => c.Index == cmd.Index && c.SubIndex == cmd.SubIndex);
             _InitCmds.Add(cmd);
+        }
+
+        public void RemoveInitCmd(InitCmd cmd)
+        {
+            _InitCmds.Remove(cmd);
         }
     }
 

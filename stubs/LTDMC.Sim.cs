@@ -1,5 +1,6 @@
 // Stands in for the motion-control card driver: the simulated card behind the LTDMC members (no hardware, no P/Invoke).
 // Cards: env LTDMC_SIM_CARDS="id=type;id=type" (type hex, 0x optional); input word per card: LTDMC_SIM_INPUTS="id=word".
+// EtherCAT bus slaves per card: LTDMC_SIM_SLAVES="id=vendor:product:rev,...;id=..." (numbers hex with 0x or decimal; none when unset).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -59,6 +60,7 @@ public static partial class LTDMC
         public readonly Dictionary<string, object[]> S = new Dictionary<string, object[]>();
         public readonly Dictionary<string, uint> Out = new Dictionary<string, uint>();
         public readonly Dictionary<int, byte[]> F = new Dictionary<int, byte[]>();
+        public string Rq = "";
         public readonly Dictionary<int, Ax> A = new Dictionary<int, Ax>();
         public readonly Dictionary<int, Crd> N = new Dictionary<int, Crd>();
 
@@ -372,8 +374,31 @@ public static partial class LTDMC
         var s = Mem(k, type);
         int n = (int)Math.Min(Math.Min(len, (uint)buf.Length), (uint)s.Length);
         Array.Copy(s, buf, n);
+        if (type == 202) k.F[202] = s.Skip(n).ToArray();
         return (uint)n;
     }, out size);
+
+    // Type 202 carries the EtherCAT engine's scan line protocol (relayed by the program): each request line
+    // downloaded queues its answer lines and "END" for upload. "INFO n", "SCAN" (one "SLAVE vendor product rev"
+    // per LTDMC_SIM_SLAVES entry), anything else (e.g. "MODULES a") answers nothing.
+    static void MemIn(ushort c, Card k, byte[] a, ushort type)
+    {
+        if (type != 202)
+        {
+            k.F[type] = a;
+            return;
+        }
+        k.Rq += System.Text.Encoding.ASCII.GetString(a);
+        for (int i; (i = k.Rq.IndexOf('\n')) >= 0; k.Rq = k.Rq.Substring(i + 1))
+        {
+            var w = k.Rq.Substring(0, i).Trim().Split(' ');
+            var r = w[0] == "INFO" ? "VERSION 3.0.0.0\nSTATE 1\n" : w[0] != "SCAN" ? "" : string.Concat((Environment.GetEnvironmentVariable("LTDMC_SIM_SLAVES") ?? "")
+                .Split(';').Select(p => p.Split('=')).Where(p => p.Length == 2 && ushort.TryParse(p[0].Trim(), out var id) && id == c)
+                .SelectMany(p => p[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)).Select(e => "SLAVE " + e.Trim().Replace(':', ' ') + "\n"));
+            k.F[202] = Mem(k, 202).Concat(System.Text.Encoding.ASCII.GetBytes(r + "END\n")).ToArray();
+        }
+    }
+
     static short FileOk(ushort c, string path) => System.IO.File.Exists(path) ? Ok(c) : (short)1;
 
     static int Put(string s, byte[] buf)

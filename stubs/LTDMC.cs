@@ -111,7 +111,7 @@ public static partial class LTDMC
     public static short dmc_download_configfile_ex(ushort c, string a) => FileOk(c, a);
     public static short dmc_download_file(ushort c, string a, byte[] b, ushort d) => System.IO.File.Exists(a) ? Do(c, (k, t) => k.F[d] = System.IO.File.ReadAllBytes(a)) : (short)1;
     public static short dmc_download_firmware(ushort c, string a) => FileOk(c, a);
-    public static short dmc_download_memfile(ushort c, byte[] a, uint b, byte[] d, ushort e) => Do(c, (k, t) => k.F[e] = a.Take((int)Math.Min(b, (uint)a.Length)).ToArray());
+    public static short dmc_download_memfile(ushort c, byte[] a, uint b, byte[] d, ushort e) => Do(c, (k, t) => MemIn(c, k, a.Take((int)Math.Min(b, (uint)a.Length)).ToArray(), e));
     public static short dmc_emg_stop(ushort c) => Do(c, Halt);
     public static short dmc_ex_s_pmove_unit(ushort c, ushort a, double b, ushort d) => Move(c, a, b, d, false);
     public static short dmc_ex_t_pmove_unit(ushort c, ushort a, double b, ushort d) => Move(c, a, b, d, false);

@@ -18,7 +18,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
     /// </summary>
     public class DeviceEditor : UserControl
     {
-        private ProjectExplorerControl _Explorer = null;
+        private EtherCATTreeView _Explorer = null;
         private EtherCATContext _Context = null;
 
         public DeviceEditor()
@@ -50,7 +50,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         /// <summary>
         /// 获取资源管理器
         /// </summary>
-        public ProjectExplorerControl Explorer
+        public EtherCATTreeView Explorer
         {
             get
             {
@@ -71,7 +71,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
             }
         }
 
-        internal void SetExplorer(ProjectExplorerControl exp)
+        internal void SetExplorer(EtherCATTreeView exp)
         {
             _Explorer = exp;
 
@@ -212,8 +212,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
                 //升级为新开卡
                 if (_Context.Motion is MotionControllerDMCE5264)
                 {
-                    // For the DMCE5264 a fixed address and port replace the local server's values.
-                    str_ip = "192.168.5.11";
+                    // For the DMCE5264 the card's own address and port replace the local server's values.
+                    str_ip = EtherCATServer.RemoteIP;
                     str_port = "6000";
                 }
 
@@ -250,6 +250,9 @@ namespace Evmenex.DMC.IDE.EtherCAT
                             MessageBoxEx.ShowErrorMessage(_LastError);
                         }
 
+                        // Allowed before DialogResult is set, since a modal form may close as soon
+                        // as it is (Mono does), and a cancelled close would drop the result.
+                        _IsCloseForm = true;
                         if (!res)
                         {
                             this.DialogResult = DialogResult.Cancel;

@@ -3,8 +3,8 @@ using System.Drawing.Imaging;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using EcCore = EtherCAT.NET.EcCore;
-using EcEniEngine = EtherCAT.NET.EniEngine;
+using EcCore;
+using EcEniEngine;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {

@@ -225,7 +225,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
                     double progress = 0;
                     while (_IsDownload)
                     {
-                        res = motion.GetProgress(ref progress);
+                        motion.GetProgress(ref progress);
                         try
                         {
                             this.Invoke((MethodInvoker)(() =>

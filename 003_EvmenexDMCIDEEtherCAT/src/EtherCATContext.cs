@@ -258,12 +258,13 @@ namespace Evmenex.DMC.IDE.EtherCAT
         {
             // All paths are under the install folder's EtherCAT directory. The ESI and EMI paths
             // end with a separator.
+            string dir = Path.Combine( EcDefaultFileIo.GetInstallDir(), "EtherCAT" );
             EcDefaultFileIo appIo = new EcDefaultFileIo()
             {
-                LogFileName = EcDefaultFileIo.GetInstallDir() + "EtherCAT\\EtherCATSuite.log",
-                EsiPath = EcDefaultFileIo.GetInstallDir() + "EtherCAT\\ESI\\",
-                EmiPath = EcDefaultFileIo.GetInstallDir() + "EtherCAT\\EMI\\",
-                EsiCacheFilename = EcDefaultFileIo.GetInstallDir() + "EtherCAT\\ESICache.xml",
+                LogFileName = Path.Combine( dir, "EtherCATSuite.log" ),
+                EsiPath = Path.Combine( dir, "ESI" ) + Path.DirectorySeparatorChar,
+                EmiPath = Path.Combine( dir, "EMI" ) + Path.DirectorySeparatorChar,
+                EsiCacheFilename = Path.Combine( dir, "ESICache.xml" ),
             };
 
             return appIo;
@@ -292,7 +293,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         {
             // The cache path here is built from the application startup folder.
             string filename = Application.StartupPath;
-            filename = Path.Combine( filename, "EtherCAT\\ESICache.xml" );
+            filename = Path.Combine( filename, "EtherCAT", "ESICache.xml" );
             if ( File.Exists( filename ) )
             {
                 File.Delete( filename );
@@ -1254,7 +1255,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         public bool LoadDefaultSolution()
         {
             // For a controller named M1 this is <startup folder>\config\M1\device\ethercat.
-            string path = Path.Combine( Application.StartupPath, string.Format( "config\\{0}\\device\\ethercat", _Motion.Name ) );
+            string path = Path.Combine( Application.StartupPath, "config", _Motion.Name, "device", "ethercat" );
 
             if ( !Directory.Exists( path ) )
             {
@@ -1266,7 +1267,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
 
         public bool NewDefaultSolution()
         {
-            string path = Path.Combine( Application.StartupPath, string.Format( "config\\{0}\\device\\ethercat", _Motion.Name ) );
+            string path = Path.Combine( Application.StartupPath, "config", _Motion.Name, "device", "ethercat" );
 
             if ( !Directory.Exists( path ) )
             {
@@ -1278,7 +1279,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
 
         public bool SaveDefaultSolution()
         {
-            string path = Path.Combine( Application.StartupPath, string.Format( "config\\{0}\\device\\ethercat", _Motion.Name ) );
+            string path = Path.Combine( Application.StartupPath, "config", _Motion.Name, "device", "ethercat" );
 
             return SaveSolution( path, false );
         }
@@ -1327,6 +1328,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
 
             // 加载项目
             OpenProject( _Solution.ProjectPath );
+            // The map entries name their slaves by address; bind them to the slaves just loaded.
+            Config.DeviceMap.Update( this );
 
             return true;
         }
@@ -1359,6 +1362,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
             InitAppInstance();
             // 加载项目
             OpenProject( _Solution.ProjectPath );
+            Config.DeviceMap.Update( this );
             return true;
         }
 
@@ -1497,7 +1501,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         public bool LoadSubXml()
         {
             string subName = "Balluff BNI ECT-5XX-X05-Z0XX ECS V3.1.2.xml";
-            string subPath = AppDomain.CurrentDomain.BaseDirectory + string.Format( "EtherCAT\\ESI\\{0}", subName );
+            string subPath = Path.Combine( AppDomain.CurrentDomain.BaseDirectory, "EtherCAT", "ESI", subName );
 
             if ( !File.Exists( subPath ) )
                 return false;

@@ -29,6 +29,11 @@ namespace Evmenex.DMC.IDE.EtherCAT
         /// </summary>
         int _Port = 1111;
 
+        /// <summary>
+        /// Address of a card reached over the network: env DMCIDE_ETHERCAT_IP, this machine when unset.
+        /// </summary>
+        public static string RemoteIP { get { return Environment.GetEnvironmentVariable("DMCIDE_ETHERCAT_IP") ?? "127.0.0.1"; } }
+
         private EtherCATClientCollection _Clients = new EtherCATClientCollection();
         private bool _IsRunning = false;
 
@@ -386,7 +391,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
             TcpClient _RemoteClient = null;
             NetworkStream _RemoteStream = null;
 
-            string _RemoteIP = "192.168.5.11";
+            string _RemoteIP = EtherCATServer.RemoteIP;
             int _RemotePort = 6000;
 
             public EtherCATClientTCP(TcpClient client) : base(client)

@@ -361,7 +361,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
 
         private bool CheckMaxSlaveCount(int slavesToAdd, bool ignoreCurrentCount = false)
         {
-            return ProjectExplorerControl.CheckMaxSlaveCount(_Slave, slavesToAdd, ignoreCurrentCount);
+            return EtherCATTreeView.CheckMaxSlaveCount(_Slave, slavesToAdd, ignoreCurrentCount);
         }
 
         private void button_cancel_Click(object sender, EventArgs e)

@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using Evmenex.DMC.IDE.EtherCAT;
+using Evmenex.DMC.IDE.Forms.Controls;
 using Evmenex.DMC.IDE.Motion;
+using Evmenex.DMC.IDE.RTEX;
 using Evmenex.DMC.IDE.Util;
 using WeifenLuo.WinFormsUI.Docking;
 
@@ -24,6 +29,9 @@ namespace Evmenex.DMC.IDE.Forms
         private TreeView treeView_Cards;
         private DockContent outputForm;
         private TextBox textBox_Output;
+        private ContextMenuStrip contextMenu_Card;
+        private List<CardItem> _Cards = new List<CardItem>();
+        private Dictionary<string, CurveForm> _Curves = new Dictionary<string, CurveForm>();
 
         public MainForm()
         {
@@ -41,6 +49,10 @@ namespace Evmenex.DMC.IDE.Forms
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             MotionControllerContext.MessageOutput -= MotionControllerContext_MessageOutput;
+            foreach (CardItem card in _Cards)
+            {
+                card.Save();
+            }
             MotionControllerContext.Manager.Close();
             base.OnFormClosed(e);
         }
@@ -62,7 +74,14 @@ namespace Evmenex.DMC.IDE.Forms
             this.dockPanel.DocumentStyle = DocumentStyle.DockingWindow;
             this.dockPanel.Theme = new PlainTheme();
 
+            this.contextMenu_Card = new ContextMenuStrip();
+            this.contextMenu_Card.Items.Add("跟踪配置...", null, (sender, e) => EditTraceConfiguration((CardItem)treeView_Cards.SelectedNode.Tag));
+            this.contextMenu_Card.Items.Add("下载RTEX配置", null, (sender, e) => DownloadRTEX((CardItem)treeView_Cards.SelectedNode.Tag));
+            this.contextMenu_Card.Opening += (sender, e) => this.contextMenu_Card.Items[1].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).RTEXContext != null;
             this.treeView_Cards.Dock = DockStyle.Fill;
+            this.treeView_Cards.ImageList = new ImageList();
+            this.treeView_Cards.MouseDown += treeView_Cards_MouseDown;
+            this.treeView_Cards.NodeMouseDoubleClick += treeView_Cards_NodeMouseDoubleClick;
             this.explorerForm.Text = "控制卡";
             this.explorerForm.CloseButtonVisible = false;
             this.explorerForm.Controls.Add(this.treeView_Cards);
@@ -89,6 +108,64 @@ namespace Evmenex.DMC.IDE.Forms
         /// 控制卡资源树
         /// </summary>
         public TreeView CardTree { get { return treeView_Cards; } }
+
+        /// <summary>
+        /// 扫描到的控制卡
+        /// </summary>
+        public List<CardItem> Cards { get { return _Cards; } }
+
+        private static CardItem CardOf(TreeNode node)
+        {
+            while (node.Parent != null)
+                node = node.Parent;
+            return (CardItem)node.Tag;
+        }
+
+        /// <summary>
+        /// 右键: 控制卡节点用控制卡菜单, EtherCAT 节点交给 EtherCAT 树
+        /// </summary>
+        private void treeView_Cards_MouseDown(object sender, MouseEventArgs e)
+        {
+            TreeNode node = treeView_Cards.GetNodeAt(e.Location);
+            if (node == null || e.Button != MouseButtons.Right)
+                return;
+            treeView_Cards.SelectedNode = node;
+            treeView_Cards.ContextMenuStrip = node.Parent == null ? contextMenu_Card : null;
+            EtherCATContext context = CardOf(node).EtherCATContext;
+            if (context != null && context.TreeView != null)
+                context.TreeView.OnMouseRightDown(node);
+        }
+
+        private void treeView_Cards_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            EtherCATContext context = CardOf(e.Node).EtherCATContext;
+            if (context != null && context.TreeView != null)
+                context.TreeView.OnMouseDoubleClick(e.Node);
+        }
+
+        /// <summary>
+        /// 把控制卡的 RTEX 配置下载到卡
+        /// </summary>
+        public MotionControllerResult DownloadRTEX(CardItem card)
+        {
+            MotionControllerResult res = card.Motion.RTEXDownloadSettings(new RTEXConfigPackge().PackIni(card.RTEXContext));
+            AppendOutput(string.Format("RTEX配置下载: {0}", res));
+            return res;
+        }
+
+        /// <summary>
+        /// 编辑控制卡的跟踪配置, 确定时保留修改
+        /// </summary>
+        public void EditTraceConfiguration(CardItem card)
+        {
+            using (MotionTraceConfigForm form = new MotionTraceConfigForm(card.Motion, card.TraceConfiguration))
+            {
+                if (form.ShowDialog(this) == DialogResult.OK)
+                {
+                    card.TraceConfiguration = form.TraceConfiguration;
+                }
+            }
+        }
 
         /// <summary>
         /// 在输出窗口追加一行消息
@@ -163,13 +240,152 @@ namespace Evmenex.DMC.IDE.Forms
         {
             MotionControllerContext.Manager.Init();
             treeView_Cards.Nodes.Clear();
+            _Cards.Clear();
             foreach (MotionControllerBase motion in MotionControllerContext.Manager.Items)
             {
+                CardItem card = new CardItem(motion);
+                _Cards.Add(card);
                 TreeNode node = treeView_Cards.Nodes.Add(string.Format("{0} ({1}, {2})", motion.Name,
                     motion.ControllerFeature.ModelName, motion.IsConnected ? "已连接" : "未连接"));
-                node.Tag = motion;
+                node.Tag = card;
+                EtherCATContext context = card.EtherCATContext;
+                if (context != null)
+                {
+                    context.MessageOutput += (sender, e) => AppendOutput(((EtherCATContext.OutputEventArgs)e).Message);
+                    context.ErrorOutput += (sender, e) => AppendOutput("错误: " + ((EtherCATContext.OutputEventArgs)e).Message);
+                    context.TreeView = new EtherCATTreeView(context, node.Nodes.Add("EtherCAT"));
+                    context.TreeView.UpdateTreeView();
+                }
             }
         }
+
+        #region 曲线
+
+        /// <summary>
+        /// 曲线文档: 定时采样控制卡的数据
+        /// </summary>
+        private class CurveForm : TabForm
+        {
+            public MotionCurvePanel Panel = new MotionCurvePanel();
+            public Timer Timer = new Timer();
+            public DateTime Start;
+
+            public CurveForm()
+            {
+                Panel.Dock = DockStyle.Fill;
+                Controls.Add(Panel);
+                Timer.Interval = 50;
+                FormClosed += (sender, e) => Timer.Stop();
+            }
+        }
+
+        private void StartCurve(CardItem card, string kind, Action<MotionControllerBase, MotionCurveDrawer, double> sample)
+        {
+            OnUI(() =>
+            {
+                CurveForm form;
+                string key = card.Motion.Name + "." + kind;
+                if (!_Curves.TryGetValue(key, out form) || form.IsDisposed)
+                {
+                    form = new CurveForm();
+                    form.Text = card.Motion.Name + " " + kind;
+                    form.Panel.Drawer.EqualScale = kind == "路径";
+                    form.Timer.Tick += (sender, e) => sample(card.Motion, form.Panel.Drawer, (DateTime.Now - form.Start).TotalSeconds);
+                    _Curves[key] = form;
+                }
+                form.Panel.Drawer.Clear();
+                form.Start = DateTime.Now;
+                ShowDocumentForm(form);
+                form.Timer.Start();
+            });
+        }
+
+        private void StopCurve(CardItem card, string kind)
+        {
+            OnUI(() =>
+            {
+                CurveForm form;
+                if (_Curves.TryGetValue(card.Motion.Name + "." + kind, out form))
+                {
+                    form.Timer.Stop();
+                }
+            });
+        }
+
+        /// <summary>
+        /// 开始采样各轴位置曲线
+        /// </summary>
+        public void StartCurvePosition(CardItem card)
+        {
+            StartCurve(card, "位置", (motion, drawer, t) =>
+            {
+                for (int axis = 0; axis < motion.AxisFeature.AxisNum; axis++)
+                {
+                    double pos = 0;
+                    if (motion.GetPosition(axis, ref pos) == MotionControllerResult.Success)
+                        drawer.AddPoint(axis, t, pos);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 开始采样各轴速度曲线
+        /// </summary>
+        public void StartCurveSpeed(CardItem card)
+        {
+            StartCurve(card, "速度", (motion, drawer, t) =>
+            {
+                for (int axis = 0; axis < motion.AxisFeature.AxisNum; axis++)
+                {
+                    double speed = 0;
+                    if (motion.GetSpeed(axis, ref speed) == MotionControllerResult.Success)
+                        drawer.AddPoint(axis, t, speed);
+                }
+            });
+        }
+
+        /// <summary>
+        /// 开始采样前两轴的路径
+        /// </summary>
+        public void StartCurvePath(CardItem card)
+        {
+            StartCurve(card, "路径", (motion, drawer, t) =>
+            {
+                double x = 0, y = 0;
+                if (motion.GetPosition(0, ref x) == MotionControllerResult.Success && motion.GetPosition(1, ref y) == MotionControllerResult.Success)
+                    drawer.AddPoint(0, x, y);
+            });
+        }
+
+        public void StopCurvePosition(CardItem card)
+        {
+            StopCurve(card, "位置");
+        }
+
+        public void StopCurveSpeed(CardItem card)
+        {
+            StopCurve(card, "速度");
+        }
+
+        public void StopCurvePath(CardItem card)
+        {
+            StopCurve(card, "路径");
+        }
+
+        /// <summary>
+        /// 关闭所有文档窗口
+        /// </summary>
+        public void CloseAllForms()
+        {
+            OnUI(() =>
+            {
+                foreach (IDockContent content in dockPanel.Documents.ToArray())
+                {
+                    content.DockHandler.Close();
+                }
+            });
+        }
+        #endregion
     }
 
     /// <summary>

@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 
-using EcCore = EtherCAT.NET.EcCore;
-using EcEniEngine = EtherCAT.NET.EniEngine;
+using EcCore;
+using EcEniEngine;
 
 using Evmenex.DMC.IDE.EtherCAT.Env;
 using DY.Core.Forms;

@@ -13,9 +13,9 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab
     /// </summary>
     public class TabControlBase : UserControl
     {
-        private ProjectExplorerControl _Explorer = null;
+        private EtherCATTreeView _Explorer = null;
 
-        public ProjectExplorerControl Explorer
+        public EtherCATTreeView Explorer
         {
             get { return _Explorer; }
         }
@@ -24,7 +24,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab
         /// Derived tabs may override this to react to the explorer being assigned, but they should
         /// still call the base so that Explorer is set.
         /// </summary>
-        internal virtual void SetExplorer(ProjectExplorerControl exp)
+        internal virtual void SetExplorer(EtherCATTreeView exp)
         {
             _Explorer = exp;
         }

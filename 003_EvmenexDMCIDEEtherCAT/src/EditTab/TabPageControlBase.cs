@@ -7,15 +7,15 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab
     /// </summary>
     public class TabPageControlBase : UserControl
     {
-        ProjectExplorerControl _Explorer = null;
+        EtherCATTreeView _Explorer = null;
 
-        public ProjectExplorerControl Explorer { get { return _Explorer; } }
+        public EtherCATTreeView Explorer { get { return _Explorer; } }
 
         /// <summary>
         /// 初始化中保存工程管理组件.
         /// </summary>
         /// <param name="exp">工程管理组件</param>
-        virtual internal void SetExplorer(ProjectExplorerControl exp)
+        virtual internal void SetExplorer(EtherCATTreeView exp)
         {
             _Explorer = exp;
         }

@@ -4,7 +4,6 @@ using System.Xml;
 using EcCore;
 
 using Evmenex.DMC.IDE.Util;
-using Evmenex.DMC.IDE.EtherCAT.Core;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Env
 {

@@ -68,7 +68,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
 
         #region Update
 
-        public override void Update(EtherCAT.Env.EtherCATContext context)
+        public override void Update(EtherCATContext context)
         {
             for (int i = 0; i < this.Count; i++)
             {

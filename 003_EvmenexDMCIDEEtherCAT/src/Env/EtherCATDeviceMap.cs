@@ -73,7 +73,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
                             axisMap.MapType = DeviceMapTypes.EtherCAT;
                             // Only locate modules get the locate axis type; servo and step drivers
                             // share the plain axis type.
-                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.EtherCATLocate : DeviceAxisTypes.EtherCAT;
+                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.Locate : DeviceAxisTypes.Driver;
                             axisMap.Slave = slave;
                             axisMap.SubAddress = j;
                             _AxisMap.Add(axisMap);
@@ -209,7 +209,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
                         {
                             EtherCATDeviceAxisMap axisMap = _AxisMap.NewItem() as EtherCATDeviceAxisMap;
                             axisMap.MapType = DeviceMapTypes.EtherCAT;
-                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.EtherCATLocate : DeviceAxisTypes.EtherCAT;
+                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.Locate : DeviceAxisTypes.Driver;
                             axisMap.Slave = slave;
                             axisMap.SubAddress = j;
                             _AxisMap.Add(axisMap);
@@ -509,6 +509,9 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
             
             // Set EtherCAT address
             UInt16 wStaAlias = 0;
+            // Module records of modular slaves (top bit of dwSlaveId set) follow their slave in the
+            // bus info; without them infos[i] lines up with dev.Slaves[i].
+            infos = Array.FindAll(infos, x => (x.dwSlaveId & 0x80000000) == 0);
 
             // Loop through all slaves
             for (int i = 0; i < dev.Slaves.Count; ++i)
@@ -540,7 +543,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
                         {
                             EtherCATDeviceAxisMap axisMap = _AxisMap.NewItem() as EtherCATDeviceAxisMap;
                             axisMap.MapType = DeviceMapTypes.EtherCAT;
-                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.EtherCATLocate : DeviceAxisTypes.EtherCAT;
+                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.Locate : DeviceAxisTypes.Driver;
                             axisMap.Slave = slave;
                             axisMap.SubAddress = j;
                             // DeviceID is the slave alias plus the axis index within the slave,
@@ -668,7 +671,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
                         {
                             EtherCATDeviceAxisMap axisMap = _AxisMap.NewItem() as EtherCATDeviceAxisMap;
                             axisMap.MapType = DeviceMapTypes.EtherCAT;
-                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.EtherCATLocate : DeviceAxisTypes.EtherCAT;
+                            axisMap.AxisType = info.DeviceType == EtherCATDeviceTypes.LocateModule ? DeviceAxisTypes.Locate : DeviceAxisTypes.Driver;
                             axisMap.Slave = slave;
                             axisMap.SubAddress = j;
                             // Same DeviceID rule as the driver branch: alias plus axis index, cut

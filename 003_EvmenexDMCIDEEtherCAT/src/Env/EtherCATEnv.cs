@@ -1,9 +1,7 @@
 using System.Windows.Forms;
-using EcEni;
 using EcCore;
 
 using Evmenex.DMC.IDE.Util;
-using Evmenex.DMC.IDE.EtherCAT.Core;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Env
 {

@@ -155,6 +155,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
             // 
             resources.ApplyResources(this.topFigureControl1, "topFigureControl1");
             this.topFigureControl1.Name = "topFigureControl1";
+            this.topFigureControl1.Click += new System.EventHandler(this.topFigureControl1_Click);
             // 
             // comboBox_cycle
             // 
@@ -283,7 +284,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
         /// <summary>
         /// masterNetInfoTabControl1 is the only child tab that does not receive the explorer here.
         /// </summary>
-        internal override void SetExplorer(ProjectExplorerControl exp)
+        internal override void SetExplorer(EtherCATTreeView exp)
         {
             base.SetExplorer(exp);
             this.masterPropertiesTabControlcs1.SetExplorer(exp);

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using EcCore;
 
 namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
@@ -33,6 +34,26 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
         internal void SetParent(MasterTabControl parent)
         {
             _ParentControl = parent;
+        }
+
+        /// <summary>
+        /// Read-only detail list filling the page, used by the plain master pages.
+        /// </summary>
+        protected ListView AddListView(params string[] columns)
+        {
+            ListView lv = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true, GridLines = true, HideSelection = false, MultiSelect = false };
+            foreach (string col in columns)
+                lv.Columns.Add(col, 110);
+            Controls.Add(lv);
+            return lv;
+        }
+
+        protected static void AddRow(ListView lv, object tag, params object[] values)
+        {
+            ListViewItem item = new ListViewItem(string.Format("{0}", values[0])) { Tag = tag };
+            for (int i = 1; i < values.Length; i++)
+                item.SubItems.Add(string.Format("{0}", values[i]));
+            lv.Items.Add(item);
         }
     }
 }

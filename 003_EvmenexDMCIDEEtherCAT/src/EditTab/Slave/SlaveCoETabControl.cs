@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Evmenex.DMC.IDE.EtherCAT.Localization;
 using EcCore;
 using DY.Core.Forms;
 using EcEniEngine;

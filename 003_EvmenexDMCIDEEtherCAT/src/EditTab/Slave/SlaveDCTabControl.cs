@@ -8,7 +8,6 @@ using EcCore;
 
 using Evmenex.DMC.IDE.Util;
 using Evmenex.DMC.IDE.Motion;
-using Evmenex.DMC.IDE.EtherCAT.Precom;
 
 namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 {

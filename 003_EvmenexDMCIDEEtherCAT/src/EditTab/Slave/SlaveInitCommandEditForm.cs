@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EcCore = EtherCAT.NET.EcCore;
-using EcEniEngine = EtherCAT.NET.EniEngine;
+using EcCore;
+using EcEniEngine;
 
 using Evmenex.DMC.IDE.EtherCAT.Controls;
 using DY.Core.Forms;
@@ -75,7 +75,12 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 
         private void SlaveInitCommandEditForm_Load(object sender, EventArgs e)
         {
+            // Binding selects the first row; that is no pick of the user, so it must not replace
+            // the pre-filled values nor count as a selection.
+            odGroupListView1.SelectionChanged -= odGroupListView1_SelectionChanged;
             odGroupListView1.Slave = _Slave;
+            odGroupListView1.ClearSelection();
+            odGroupListView1.SelectionChanged += odGroupListView1_SelectionChanged;
         }
 
         /// <summary>
@@ -157,9 +162,8 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
                 }
             }
 
-            // A new command is always built and passed to AddInitCmd; _InitCmd itself is never
-            // changed here.
-            EcCore.EcSlaveCfgCoe.InitCmd initCmd = new EcCore.EcSlaveCfgCoe.InitCmd();
+            // Edit mode changes _InitCmd in place; add mode builds a new command for AddInitCmd.
+            EcCore.EcSlaveCfgCoe.InitCmd initCmd = _InitCmd ?? new EcCore.EcSlaveCfgCoe.InitCmd();
 
             initCmd.Index = (uint)hexEditTextBox_index.Value;
             initCmd.SubIndex = (uint)hexEditTextBox_subindex.Value;
@@ -173,7 +177,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
             // Ccs is 1 when no entry is known or CanWrite holds, otherwise 2.
             initCmd.Ccs = (uint)((entry == null || this.CanWrite(entry)) ? 1 : 2);
 
-            this._Slave.CoeData.AddInitCmd(initCmd);
+            if (_InitCmd == null) this._Slave.CoeData.AddInitCmd(initCmd);
 
             DialogResult = DialogResult.OK;
             Close();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using EcCore;
-using Evmenex.DMC.IDE.EtherCAT.Localization;
 
 namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 {

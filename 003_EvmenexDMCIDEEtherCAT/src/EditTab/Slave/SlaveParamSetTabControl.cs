@@ -115,14 +115,28 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
                     _showTableName = "ParameterTable_SV630";
                 }
                 // Init must run before ShowParamGroup, because it refills the tree and the
-                // parameter list that the grid draws from.
-                Init();
+                // parameter list that the grid draws from. Without the parameter database (or its
+                // OLE DB provider) the page stays empty and the other slave pages still load.
+                try
+                {
+                    Init();
 
-                DataGridView_Param.ShowParamGroup(_stringAll, false, false);
+                    DataGridView_Param.ShowParamGroup(_stringAll, false, false);
+                }
+                catch (Exception ex)
+                {
+                    _Context.OutputError(ex.Message);
+                }
             }
         }
         public void Init()
         {
+            // Jet OLE DB is Windows only. Under Mono even building the connection throws, and the
+            // half-built object's finalizer then ends the process, so it is not tried there.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                throw new PlatformNotSupportedException("Jet OLE DB 不可用, 无法读取 DATA.mdb");
+            }
             OleDbConnection con = new OleDbConnection(_strConnection);
 
             con.Open();

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using EcCore;
 using DY.Core.Util;
-using Evmenex.DMC.IDE.UI.WinForm;
-using DY.Core.Type;
 
 namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 {
@@ -23,9 +21,10 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
             get { return _Context; } 
             set 
             { 
-                // Only the parameter, module and CoE pages take the context. SetSlave reads
+                // Only the parameter, module, CoE and PDO pages take the context. SetSlave reads
                 // _Context outside the designer, so set Context before calling it.
                 _Context = value;
+                this.slavePDOTabControl1.Context = _Context;
                 this.slaveParamSetTabControl1.Context = _Context;
                 this.slaveModuleTabControl1.Context = _Context;
                 this.slaveCoETabControl1.Context = _Context;
@@ -52,7 +51,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
         /// 初始化中保存工程管理组件.
         /// </summary>
         /// <param name="exp">工程管理组件</param>
-        override internal void SetExplorer(ProjectExplorerControl exp)
+        override internal void SetExplorer(EtherCATTreeView exp)
         {
             base.SetExplorer(exp);
         }
@@ -68,7 +67,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 
                 // The module page is shown only when the slave has slots. When it is added back,
                 // it goes at the end of the tab order.
-                if (_Slave.MdpData.Slots.Count <= 0)
+                if (_Slave == null || _Slave.MdpData.Slots.Count <= 0)
                 {
                     this.tabControl1.TabPages.Remove(this.tabPage7);
                 }

@@ -1,0 +1,20 @@
+// Stands in for the tree-list column: caption, bound field, font and the rectangle the list computed for it.
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Evmenex.DMC.IDE.EtherCAT.Controls.TreeList
+{
+    public class TreeListColumn
+    {
+        public TreeListColumn(string fieldname, string caption)
+        {
+            Fieldname = fieldname;
+            Caption = caption;
+        }
+
+        public string Fieldname { get; set; }
+        public string Caption { get; set; }
+        public Font Font { get; set; } = Control.DefaultFont;
+        public Rectangle CalculatedRect { get; set; }
+    }
+}
