@@ -312,20 +312,27 @@ namespace Evmenex.DMC.IDE.Forms
             });
         }
 
+        private delegate MotionControllerResult AxisValueReader(MotionControllerBase motion, int axis, ref double value);
+
+        private void StartAxesCurve(CardItem card, string kind, AxisValueReader read)
+        {
+            StartCurve(card, kind, (motion, drawer, t) =>
+            {
+                for (int axis = 0; axis < motion.AxisFeature.AxisNum; axis++)
+                {
+                    double value = 0;
+                    if (read(motion, axis, ref value) == MotionControllerResult.Success)
+                        drawer.AddPoint(axis, t, value);
+                }
+            });
+        }
+
         /// <summary>
         /// 开始采样各轴位置曲线
         /// </summary>
         public void StartCurvePosition(CardItem card)
         {
-            StartCurve(card, "位置", (motion, drawer, t) =>
-            {
-                for (int axis = 0; axis < motion.AxisFeature.AxisNum; axis++)
-                {
-                    double pos = 0;
-                    if (motion.GetPosition(axis, ref pos) == MotionControllerResult.Success)
-                        drawer.AddPoint(axis, t, pos);
-                }
-            });
+            StartAxesCurve(card, "位置", (MotionControllerBase motion, int axis, ref double value) => motion.GetPosition(axis, ref value));
         }
 
         /// <summary>
@@ -333,15 +340,7 @@ namespace Evmenex.DMC.IDE.Forms
         /// </summary>
         public void StartCurveSpeed(CardItem card)
         {
-            StartCurve(card, "速度", (motion, drawer, t) =>
-            {
-                for (int axis = 0; axis < motion.AxisFeature.AxisNum; axis++)
-                {
-                    double speed = 0;
-                    if (motion.GetSpeed(axis, ref speed) == MotionControllerResult.Success)
-                        drawer.AddPoint(axis, t, speed);
-                }
-            });
+            StartAxesCurve(card, "速度", (MotionControllerBase motion, int axis, ref double value) => motion.GetSpeed(axis, ref value));
         }
 
         /// <summary>
