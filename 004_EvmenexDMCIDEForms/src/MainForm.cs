@@ -38,6 +38,7 @@ namespace Evmenex.DMC.IDE.Forms
             FormContext.MainForm = this;
             InitializeComponent();
             MotionControllerContext.MessageOutput += MotionControllerContext_MessageOutput;
+            Disposed += (sender, e) => MotionControllerContext.MessageOutput -= MotionControllerContext_MessageOutput;
             RefreshCards();
         }
 
