@@ -49,7 +49,6 @@ namespace Evmenex.DMC.IDE.Forms
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            MotionControllerContext.MessageOutput -= MotionControllerContext_MessageOutput;
             foreach (CardItem card in _Cards)
             {
                 card.Save();
