@@ -589,15 +589,19 @@ namespace EcCore
             VariablesData = new EcSlaveCfgVariables(this);
             PdosData = new EcSlaveCfgPdo(eni);
             CoeData = new EcSlaveCfgCoe(x);
-            DcData = new EcSlaveCfgDc(x, device.SettingsData.Settings.CycleTimeUs);
+            DcData = new EcSlaveCfgDc(x, device);
             MdpData = new EcSlaveCfgMdp(this, eni);
         }
 
+        private string _Name;
+
         public uint Address { get; set; }
-        public string Name { get; set; }
+        /// <summary>The root slave's name is its device's.</summary>
+        public string Name { get { return IsRootSlave ? Device.Name : _Name; } set { if (IsRootSlave) Device.Name = value; else _Name = value; } }
         public string Type { get; }
         public string Description { get; }
-        public string DisplayName { get { return Name; } }
+        /// <summary>The name with the slave's type in brackets after it when the name has none ("Name [Type]", read between the brackets).</summary>
+        public string DisplayName { get { return IsRootSlave || Name == null || Name.Contains("[") && Name.Contains("]") ? Name : Name + " [" + Type + "]"; } }
         public string VendorName { get; }
         public uint VendorId { get; }
         public uint ProductCode { get; }
@@ -987,15 +991,29 @@ namespace EcCore
     {
         public enum ECylceTime { CT_OFF, CT_SYNC0, CT_MULTIPLE, CT_USER }
 
+        /// <summary>In CT_MULTIPLE (Sync1 also CT_SYNC0) the cycle time follows its base, the current bus cycle (Sync0's cycle).</summary>
         public class SyncUnit
         {
-            public double CycleTime { get; set; }
+            internal Func<double> Base;
+            private double _Time, _SetBase;
+
+            public double CycleTime
+            {
+                get { return (Mode == ECylceTime.CT_MULTIPLE || Mode == ECylceTime.CT_SYNC0) && _SetBase > 0 ? _Time * Base() / _SetBase : _Time; }
+                set { _Time = value; _SetBase = Base(); }
+            }
             public ECylceTime Mode { get; set; }
             public double ShiftTime { get; set; }
         }
 
         public class OpModeEntry
         {
+            internal OpModeEntry(EcDevice device)
+            {
+                SyncUnit0.Base = () => device.SettingsData.Settings.CycleTimeUs;
+                SyncUnit1.Base = () => SyncUnit1.Mode == ECylceTime.CT_SYNC0 ? SyncUnit0.CycleTime : device.SettingsData.Settings.CycleTimeUs;
+            }
+
             public string Name { get; internal set; }
             public string Description { get; internal set; }
             public bool IsUserDefined { get; internal set; }
@@ -1009,29 +1027,29 @@ namespace EcCore
             public OpModeEntry OpMode { get; set; }
         }
 
-        internal EcSlaveCfgDc(XElement device, uint cycleUs)
+        internal EcSlaveCfgDc(XElement device, EcDevice owner)
         {
             foreach (XElement m in device?.Element("Dc")?.Elements("OpMode") ?? Enumerable.Empty<XElement>())
             {
                 uint aa = EsiXml.Num(m.Element("AssignActivate"));
-                OpModeEntry e = new OpModeEntry { Name = (string)m.Element("Name") ?? "", Description = (string)m.Element("Desc") ?? (string)m.Element("Name"), UseSyncUnits = aa != 0 };
-                InitSync(e.SyncUnit0, (aa & 0x200) != 0, m.Element("CycleTimeSync0"), m.Element("ShiftTimeSync0"), cycleUs, ECylceTime.CT_MULTIPLE);
-                InitSync(e.SyncUnit1, (aa & 0x400) != 0, m.Element("CycleTimeSync1"), m.Element("ShiftTimeSync1"), e.SyncUnit0.CycleTime, ECylceTime.CT_SYNC0);
+                OpModeEntry e = new OpModeEntry(owner) { Name = (string)m.Element("Name") ?? "", Description = (string)m.Element("Desc") ?? (string)m.Element("Name"), UseSyncUnits = aa != 0 };
+                InitSync(e.SyncUnit0, (aa & 0x200) != 0, m.Element("CycleTimeSync0"), m.Element("ShiftTimeSync0"), ECylceTime.CT_MULTIPLE);
+                InitSync(e.SyncUnit1, (aa & 0x400) != 0, m.Element("CycleTimeSync1"), m.Element("ShiftTimeSync1"), ECylceTime.CT_SYNC0);
                 OpModes.Add(e);
             }
             if (OpModes.Count == 0)
-                OpModes.Add(new OpModeEntry { Name = "FreeRun", Description = "FreeRun/SM-Synchron" });
-            OpModes.Add(new OpModeEntry { Name = "UserDefined", Description = "User defined", IsUserDefined = true });
+                OpModes.Add(new OpModeEntry(owner) { Name = "FreeRun", Description = "FreeRun/SM-Synchron" });
+            OpModes.Add(new OpModeEntry(owner) { Name = "UserDefined", Description = "User defined", IsUserDefined = true });
             Settings.OpMode = OpModes[0];
         }
 
-        private static void InitSync(SyncUnit u, bool on, XElement cycle, XElement shift, double baseUs, ECylceTime mode)
+        private static void InitSync(SyncUnit u, bool on, XElement cycle, XElement shift, ECylceTime mode)
         {
             if (!on)
                 return;
             double f = (double?)cycle?.Attribute("Factor") ?? 1;
             u.Mode = mode;
-            u.CycleTime = (f > 0 ? f : 1) * baseUs;
+            u.CycleTime = (f > 0 ? f : 1) * u.Base();
             u.ShiftTime = EsiXml.Num(shift) / 1000.0;
         }
 
@@ -1055,8 +1073,8 @@ namespace EcCore
 
         private static void Copy(SyncUnit from, SyncUnit to)
         {
-            to.CycleTime = from.CycleTime;
             to.Mode = from.Mode;
+            to.CycleTime = from.CycleTime;
             to.ShiftTime = from.ShiftTime;
         }
 

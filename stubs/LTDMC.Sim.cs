@@ -392,11 +392,28 @@ public static partial class LTDMC
         for (int i; (i = k.Rq.IndexOf('\n')) >= 0; k.Rq = k.Rq.Substring(i + 1))
         {
             var w = k.Rq.Substring(0, i).Trim().Split(' ');
-            var r = w[0] == "INFO" ? "VERSION 3.0.0.0\nSTATE 1\n" : w[0] != "SCAN" ? "" : string.Concat((Environment.GetEnvironmentVariable("LTDMC_SIM_SLAVES") ?? "")
-                .Split(';').Select(p => p.Split('=')).Where(p => p.Length == 2 && ushort.TryParse(p[0].Trim(), out var id) && id == c)
-                .SelectMany(p => p[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)).Select(e => "SLAVE " + e.Trim().Replace(':', ' ') + "\n"));
+            var r = w[0] == "INFO" ? "VERSION 3.0.0.0\nSTATE 1\n" : w[0] != "SCAN" ? "" : string.Concat(Slaves(c).Select(e => "SLAVE " + e.Replace(':', ' ') + "\n"));
             k.F[202] = Mem(k, 202).Concat(System.Text.Encoding.ASCII.GetBytes(r + "END\n")).ToArray();
         }
+    }
+
+    // The card's LTDMC_SIM_SLAVES entries ("vendor:product:rev"), in bus order.
+    static string[] Slaves(ushort c) => (Environment.GetEnvironmentVariable("LTDMC_SIM_SLAVES") ?? "").Split(';').Select(p => p.Split('='))
+        .Where(p => p.Length == 2 && ushort.TryParse(p[0].Trim(), out var id) && id == c)
+        .SelectMany(p => p[1].Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)).Select(e => e.Trim()).ToArray();
+
+    // nmc_start_connect: one bus slave record of 12 words per slave that fits in the buffer: slave id (its index), vendor,
+    // product, revision, serial (0) as low/high words, then station address (1001 on) and alias (0).
+    static ushort Connect(ushort c, ushort[] b)
+    {
+        var s = Slaves(c);
+        int n = Math.Min(s.Length, b.Length / 12);
+        for (int i = 0; i < n; i++)
+        {
+            var v = s[i].Split(':').Select(x => x.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? uint.Parse(x.Substring(2), NumberStyles.HexNumber) : uint.Parse(x));
+            Buffer.BlockCopy(new[] { (uint)i }.Concat(v.Take(3)).Concat(new[] { 0u, 1001u + (uint)i }).ToArray(), 0, b, i * 24, 24);
+        }
+        return (ushort)n;
     }
 
     static short FileOk(ushort c, string path) => System.IO.File.Exists(path) ? Ok(c) : (short)1;

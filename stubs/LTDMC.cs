@@ -233,7 +233,7 @@ public static partial class LTDMC
     public static short dmc_get_softlimit_unit(ushort c, ushort a, ref ushort b, ref ushort d, ref ushort e, ref double f, ref double g) => Get(c, "softlimit_unit", a).To(ref b).To(ref d).To(ref e).To(ref f).To(ref g);
     public static short dmc_get_stop_reason(ushort c, ushort a, ref int b) => Get(c, "").To(ref b);
     public static int dmc_get_target_position(ushort c, ushort a) => V(c, 0, (k, t) => (int)Math.Round((k[a].M == 1 ? k[a].T : k[a].Pos(t)) * Eq(k, a)));
-    public static short dmc_get_total_axes(ushort c, ref uint a) => Q(c, (k, t) => (uint)k.Axes, out a);
+    public static short dmc_get_total_axes(ushort c, ref uint a) => Q(c, (k, t) => (uint)(k.Bus ? 0 : k.Axes), out a);
     public static short dmc_get_total_ionum(ushort c, ref ushort a, ref ushort b) => Get(c, "total_ionum", null, 16, 16).To(ref a).To(ref b);
     public static short dmc_get_total_liners(ushort c, ref uint a) => Q(c, (k, t) => k.Bus || k.Model >> 12 == 5 ? 4u : 2u, out a);
     public static short dmc_get_trace(ushort c, ushort a, ref ushort b) => Get(c, "trace", a).To(ref b);
@@ -440,7 +440,7 @@ public static partial class LTDMC
     public static short nmc_get_axis_type(ushort c, ushort a, ref ushort b) => Q(c, (k, t) => (ushort)(k.Bus ? 0 : 3), out b);
     public static short nmc_get_cmdcycletime(ushort c, ushort a, ref uint b) => Get(c, "nmc.cmdcycletime", a).To(ref b);
     public static short nmc_get_consume_time_fieldbus(ushort c, ushort a, ref uint b, ref uint d, ref ulong e) => Get(c, "").To(ref b).To(ref d).To(ref e);
-    public static short nmc_get_controller_workmode(ushort c, ref ushort a) => Get(c, "nmc.controller_workmode").To(ref a);
+    public static short nmc_get_controller_workmode(ushort c, ref ushort a) => Get(c, "nmc.controller_workmode", null, 1).To(ref a);
     public static short nmc_get_current_fieldbus_state_info(ushort c, ushort a, ref ushort b, ref ushort d, ref ushort e, ref uint f) => Get(c, "").To(ref b).To(ref d).To(ref e).To(ref f);
     public static short nmc_get_cycletime(ushort c, ushort a, ref int b) => Q(c, (k, t) => (int)Cyc(k, a), out b);
     public static short nmc_get_cycletime(ushort c, ushort a, ref uint b) => Q(c, (k, t) => (uint)Cyc(k, a), out b);
@@ -460,7 +460,7 @@ public static partial class LTDMC
     public static short nmc_get_total_adcnum(ushort c, ref ushort a, ref ushort b) => Get(c, "").To(ref a).To(ref b);
     public static short nmc_get_total_axes(ushort c, ref uint a) => Q(c, (k, t) => (uint)k.Axes, out a);
     public static short nmc_get_total_ionum(ushort c, ref ushort a, ref ushort b) => Get(c, "").To(ref a).To(ref b);
-    public static short nmc_get_total_slaves(ushort c, ushort a, ref ushort b) => Get(c, "").To(ref b);
+    public static short nmc_get_total_slaves(ushort c, ushort a, ref ushort b) => Q(c, (k, t) => (ushort)Slaves(c).Length, out b);
     public static short nmc_get_vendor_info(ushort c, ushort a, byte[] b, ref ushort d) => Q(c, (k, t) => (ushort)0, out d);
     public static short nmc_home_move(ushort c, ushort a) => Home(c, a);
     public static short nmc_read_inbit(ushort c, ushort a, ushort b, ref ushort d) => Get(c, "").To(ref d);
@@ -489,7 +489,7 @@ public static partial class LTDMC
     public static short nmc_set_home_profile(ushort c, ushort a, ushort b, double d, double e, double f, double g, double h) => Set(c, "nmc.home_profile", a, b, d, e, f, g, h);
     public static short nmc_set_node_od(ushort c, ushort a, ushort b, ushort d, ushort e, ushort f, int g) => Set(c, "nmc.node_od", $"{a},{b},{d},{e},{f}", g);
     public static short nmc_set_slave_alias(ushort c, ushort a, ushort b, ushort d) => Set(c, "nmc.slave_alias", $"{a},{b}", d);
-    public static short nmc_start_connect(ushort c, ushort a, ushort[] b, ref ushort d) => Q(c, (k, t) => (ushort)0, out d);
+    public static short nmc_start_connect(ushort c, ushort a, ushort[] b, ref ushort d) => Q(c, (k, t) => Connect(c, b), out d);
     public static short nmc_start_log(ushort c, ushort a, ushort b, ushort d) => Ok(c);
     public static short nmc_start_scan_ethercat(ushort c, ushort a) => Ok(c);
     public static short nmc_stop_scan_ethercat(ushort c, ushort a) => Ok(c);

@@ -24,7 +24,7 @@ using Timer = System.Windows.Forms.Timer;
 namespace EvmenexDMCIDE.Tests
 {
     // The EtherCAT card 0x15064 with the sample ESI's drive and 16/16 IO device on its bus; card id 5 keeps its
-    // simulated state (work mode, cycle time) apart from other tests' cards.
+    // simulated state (work mode, cycle time) apart from other tests' cards, and each test starts with a new card 5.
     [Collection("Card")]
     public class EtherCATTests : IDisposable
     {
@@ -42,6 +42,8 @@ namespace EvmenexDMCIDE.Tests
 
         public EtherCATTests()
         {
+            Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "5=0");
+            LTDMC.dmc_board_init();
             Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "5=0x15064");
             Environment.SetEnvironmentVariable("LTDMC_SIM_SLAVES", "5=0xABCDEF:0x402:0x1,0xABCDEF:0x1616:0x1");
             MotionControllerContext.Manager.Init();
@@ -312,7 +314,6 @@ namespace EvmenexDMCIDE.Tests
             Assert.StartsWith($"[STRUCT_ETC_MAP]\r\nfw=0\r\nts=2\r\nta={n + 1}\r\nti={i + 16}\r\nto={q + 16}\r\ntai=1\r\ntao=1\r\ntri=1\r\ntro=1\r\n", ini);
             foreach (string section in new[]
             {
-                "[STRUCT_BUS_AXIS_MAP0]\r\naib=0\r\nft=3\r\nfc=0\r\nsa=0\r\nssa=0\r\n",
                 $"[STRUCT_BUS_AXIS_MAP{n}]\r\naib={n}\r\nft=1\r\nfc=2\r\nsa=1001\r\nssa=0\r\n",
                 $"[STRUCT_BUS_OUTIO_MAP{q - 1}]\r\niib={q - 1}\r\nft=3\r\nfc=0\r\nit=0\r\nsa=0\r\no={q - 1}\r\n",
                 $"[STRUCT_BUS_OUTIO_MAP{q}]\r\niib={q}\r\nft=1\r\nfc=2\r\nit=0\r\nsa=1002\r\no=56\r\n",
@@ -384,6 +385,35 @@ namespace EvmenexDMCIDE.Tests
             Assert.Equal(2, master.Nodes.Count);
         }
 
+        [Fact]
+        public void PlainScanOfTheTreeMenuPutsTheCardsBusSlavesIntoTheDeviceAndTheTree()
+        {
+            var ctx = StartMain();
+            var master = MasterNode(ctx);
+            Dialogs(() => Menu(ctx, master, "toolStripMenuItem_scan"), box: DialogResult.No);
+            Assert.Equal(new[] { "是否先下载默认配置文件?" }, Shown);
+            Assert.Equal(Names, ctx.Device.Slaves.Select(s => s.Name));
+            Assert.Equal(Names, master.Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
+
+        [Fact]
+        public void MasterRenameShowsTheMasterNameAndRenamesTheDeviceInTheTreeAndTheSolution()
+        {
+            var ctx = StartMain();
+            var master = MasterNode(ctx);
+            string shown = null;
+            Dialogs(() => Menu(ctx, master, "toolStripMenuItem_rename"), f =>
+            {
+                shown = Find<TextBox>(f).Text;
+                Find<TextBox>(f).Text = "Line 1";
+                Named<Button>(f, "确定").PerformClick();
+            });
+            Assert.Equal("EtherCAT Master", shown);
+            Assert.Equal("Line 1", ctx.Device.Name);
+            Assert.Equal("Line 1", master.Text);
+            Assert.Contains("Name=\"Line 1\"", File.ReadAllText(Path.Combine(Dir, "ethercat.ecc")));
+        }
+
         // The add dialog, shown non-modal: the drive picked with count 2, then OK; waits until the bus change is done.
         void Add(EtherCATContext ctx, SlaveAddForm.EMode mode, EcSlave anchor)
         {
@@ -440,7 +470,7 @@ namespace EvmenexDMCIDE.Tests
             });
             Assert.False(emptyTaken);
             Assert.Equal("Axis X", dev.Slaves[0].Name);
-            Assert.Equal("Axis X", master.Nodes[0].Text);
+            Assert.Equal("Axis X [SD402]", master.Nodes[0].Text);
             Assert.Contains("Axis X", File.ReadAllText(Path.Combine(Dir, "ethercat.ecc")));
 
             Dialogs(() => Menu(ctx, master, "toolStripMenuItem_slaveremoveall"), f =>

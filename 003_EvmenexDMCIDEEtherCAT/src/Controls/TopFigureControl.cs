@@ -207,11 +207,11 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
                         {
 
                             // The label shown is the text between the first '[' and ']' in
-                            // ToolTips, not Text; a name without the brackets (a renamed slave)
-                            // is shown whole.
+                            // ToolTips, not Text; ToolTips must be non-null and contain both
+                            // brackets in that order whenever Text is set, or this throws.
                             int index1 = item.ToolTips.IndexOf("[");
                             int index2 = item.ToolTips.IndexOf("]");
-                            string text = index2 > index1 ? item.ToolTips.Substring(index1 + 1, index2 - index1 - 1) : item.ToolTips;
+                            string text = item.ToolTips.Substring(index1 + 1, index2 - index1 - 1);
                             if(string.IsNullOrEmpty(text))
                             {
                                 text = "?????????";
@@ -292,7 +292,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
                         {
                             int index1 = item.ToolTips.IndexOf("[");
                             int index2 = item.ToolTips.IndexOf("]");
-                            string text = index2 > index1 ? item.ToolTips.Substring(index1 + 1, index2 - index1 - 1) : item.ToolTips;
+                            string text = item.ToolTips.Substring(index1 + 1, index2 - index1 - 1);
                             if (string.IsNullOrEmpty(text))
                             {
                                 text = "?????????";
