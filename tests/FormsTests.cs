@@ -55,6 +55,18 @@ namespace EvmenexDMCIDE.Tests
 
         static Point2D P(double x, double y) => new Point2D(x, y);
 
+        static TreeView ExplorerTree(MainForm main) => main.GetDockPanel().Contents.OfType<Form>().Single(c => c.Text == "控制卡").Controls.OfType<TreeView>().Single();
+
+        // A right click on the card tree at the point: the tree's mouse handler, then the menu it chose (none: null) opens there.
+        static ContextMenuStrip RightClick(TreeView tree, Point at)
+        {
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0) });
+            tree.ContextMenuStrip?.Show(tree, at);
+            return tree.ContextMenuStrip;
+        }
+
+        static ToolStripItem Item(ContextMenuStrip menu, string text) => menu.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+
         [Fact]
         public void CardConfigKeepsEverySectionThroughSaveAndLoad()
         {
@@ -232,6 +244,48 @@ namespace EvmenexDMCIDE.Tests
 
                 main.CloseAllForms();
                 Assert.Empty(main.GetDockPanel().Documents);
+            }
+        }
+
+        [Fact]
+        public void CardMenuOffersTheTraceConfigurationOnlyForAKnownCardAndBlankTreeNoMenu()
+        {
+            Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "6=0x3800;7=0x9999");
+            using (var main = new MainForm())
+            {
+                main.Show();
+                var tree = ExplorerTree(main);
+                Func<int, bool> trace = i =>
+                {
+                    var menu = RightClick(tree, tree.Nodes[i].Bounds.Location);
+                    menu.Close();
+                    return Item(menu, "跟踪配置...").Available;
+                };
+                Assert.Equal((true, false), (trace(0), trace(1)));
+                Assert.Null(RightClick(tree, new Point(5, tree.Height - 5)));
+            }
+        }
+
+        [Fact]
+        public void CardMenuStartsThePositionSpeedAndPathCurves()
+        {
+            Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "6=0x3800");
+            using (var main = new MainForm())
+            {
+                main.Show();
+                var tree = ExplorerTree(main);
+                Item(RightClick(tree, tree.Nodes[0].Bounds.Location), "运动曲线").PerformClick();
+                var docs = main.GetDockPanel().Documents.Cast<Form>().ToList();
+                string name = MotionControllerContext.Manager.Items[0].Name;
+                Assert.Equal(new[] { "位置", "速度", "路径" }.Select(k => name + " " + k).OrderBy(t => t), docs.Select(d => d.Text).OrderBy(t => t));
+                var changes = new int[docs.Count];
+                for (int i = 0; i < docs.Count; i++)
+                {
+                    int k = i;
+                    docs[i].Controls.OfType<MotionCurvePanel>().Single().Drawer.Changed += (s, e) => changes[k]++;
+                }
+                Pump(200);
+                Assert.All(changes, n => Assert.True(n > 0));
             }
         }
 

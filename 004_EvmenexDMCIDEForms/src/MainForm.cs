@@ -77,7 +77,9 @@ namespace Evmenex.DMC.IDE.Forms
             this.contextMenu_Card = new ContextMenuStrip();
             this.contextMenu_Card.Items.Add("跟踪配置...", null, (sender, e) => EditTraceConfiguration((CardItem)treeView_Cards.SelectedNode.Tag));
             this.contextMenu_Card.Items.Add("下载RTEX配置", null, (sender, e) => DownloadRTEX((CardItem)treeView_Cards.SelectedNode.Tag));
+            this.contextMenu_Card.Items.Add("运动曲线", null, (sender, e) => { CardItem card = (CardItem)treeView_Cards.SelectedNode.Tag; StartCurvePosition(card); StartCurveSpeed(card); StartCurvePath(card); });
             this.contextMenu_Card.Opening += (sender, e) => this.contextMenu_Card.Items[1].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).RTEXContext != null;
+            this.contextMenu_Card.Opening += (sender, e) => this.contextMenu_Card.Items[0].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).TraceConfiguration != null;
             this.treeView_Cards.Dock = DockStyle.Fill;
             this.treeView_Cards.ImageList = new ImageList();
             this.treeView_Cards.MouseDown += treeView_Cards_MouseDown;
@@ -127,6 +129,7 @@ namespace Evmenex.DMC.IDE.Forms
         private void treeView_Cards_MouseDown(object sender, MouseEventArgs e)
         {
             TreeNode node = treeView_Cards.GetNodeAt(e.Location);
+            treeView_Cards.ContextMenuStrip = null;
             if (node == null || e.Button != MouseButtons.Right)
                 return;
             treeView_Cards.SelectedNode = node;
