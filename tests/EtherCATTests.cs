@@ -484,6 +484,43 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
+        public void RemoveConfirmationShowsItsButtonsInsideTheDialog()
+        {
+            var ctx = StartMain();
+            Bus(ctx);
+            ctx.TreeView.UpdateTreeView();
+            Button[] buttons = null;
+            Dialogs(() => Menu(ctx, MasterNode(ctx), "toolStripMenuItem_slaveremoveall"), f =>
+            {
+                buttons = f.Controls.Cast<Control>().SelectMany(c => c.Controls.OfType<Button>()).ToArray();
+                Assert.All(buttons, b => Assert.True(f.ClientRectangle.Contains(f.RectangleToClient(b.Parent.RectangleToScreen(b.Bounds))), b.Text));
+                f.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "确定", "取消" }, buttons.Select(b => b.Text));
+            Assert.Equal(2, ctx.Device.Slaves.Count);
+        }
+
+        [Fact]
+        public void ModuleMenuInsertsASecondModuleIntoTheSampleCoupler()
+        {
+            var ctx = StartMain();
+            var slave = ctx.TreeView.AppendSlave(ctx.Device, Vendor, 0x800, 1);
+            ctx.TreeView.SelectDevice(slave);
+            var page = Front(Find<SlaveModuleTabControl>(ctx.ConfigForm));
+            Named<DataGridView>(page, "dataGridView_modules_info").Rows[0].Selected = true;
+            Named<DataGridView>(page, "dataGridView_slots_info").Rows[0].Selected = true;
+            Named<Button>(page, "button_add").PerformClick();
+            var node = MasterNode(ctx).Nodes[0];
+            Dialogs(() => Menu(ctx, node.Nodes[0], "toolStripMenuItem_slotinsert"), f =>
+            {
+                Find<ListBox>(f).SelectedIndex = 1;
+                Named<Button>(f, "确定").PerformClick();
+            });
+            Assert.Equal(new[] { "Slot 1.SDI8", "Slot 2.SDO8" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(0x1601u, Assert.Single(slave.PdosData.OutputPdos).Index);
+        }
+
+        [Fact]
         public void EditReusesOneDocumentAndTheMenuExportsAndImportsEniAndShowsTheDebugWindow()
         {
             var ctx = StartMain();
@@ -695,6 +732,8 @@ namespace EvmenexDMCIDE.Tests
                 edit.SetDevice(drive);
                 Find<ComboBox>(edit).SelectedIndex = (int)EtherCATDeviceTypes.StepDriver;
                 Find<NumericUpDown>(edit).Value = 2;
+                edit.SetDevice(esi.GetDevicesByEsiFile(drive.FileId).Single(d => d.ProductCode == 0x1616));
+                edit.SetDevice(drive);
                 edit.Save();
             }
             var db = new EtherCATSlaveConfig();

@@ -1,6 +1,7 @@
 // Stands in for the slave-info editor: picks a catalogue device and edits its entry of the slave-info
 // database (kind, axes, PDO lists, entries picked with EsiEditPDOSelectForm), then saves the database.
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using EcEniEngine;
@@ -13,6 +14,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
         private EtherCATContext _Context = null;
         private EcEsiManager.Device _Device = null;
         private EtherCATSlaveInfo _SlaveInfo = null;
+        // Entries of the devices edited since the last Save; new ones reach the database only there.
+        private Dictionary<EcEsiManager.Device, EtherCATSlaveInfo> _Pending = new Dictionary<EcEsiManager.Device, EtherCATSlaveInfo>();
         private bool _IsInit = false;
 
         private EsiEditGroupListView esiEditGroupListView1 = new EsiEditGroupListView();
@@ -116,7 +119,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         public void SetDevice(EcEsiManager.Device device)
         {
             _Device = device;
-            _SlaveInfo = device == null ? null : _Context.SlaveConfig.SlaveInfos.GetItem(_Context, device) ?? _Context.SlaveConfig.SlaveInfos.NewItem(_Context, device);
+            _SlaveInfo = device == null ? null : _Context.SlaveConfig.SlaveInfos.GetItem(_Context, device) ?? (_Pending.TryGetValue(device, out EtherCATSlaveInfo info) ? info : _Context.SlaveConfig.SlaveInfos.NewItem(_Context, device));
             panel_info.Enabled = _SlaveInfo != null;
             _IsInit = true;
             comboBox_type.SelectedIndex = _SlaveInfo == null ? -1 : Array.IndexOf(Enum.GetValues(typeof(EtherCATDeviceTypes)), _SlaveInfo.DeviceType);
@@ -160,13 +163,13 @@ namespace Evmenex.DMC.IDE.EtherCAT
         private void comboBox_type_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!_IsInit && _SlaveInfo != null && comboBox_type.SelectedIndex >= 0)
-                _SlaveInfo.DeviceType = (EtherCATDeviceTypes)Enum.GetValues(typeof(EtherCATDeviceTypes)).GetValue(comboBox_type.SelectedIndex);
+                (_Pending[_Device] = _SlaveInfo).DeviceType = (EtherCATDeviceTypes)Enum.GetValues(typeof(EtherCATDeviceTypes)).GetValue(comboBox_type.SelectedIndex);
         }
 
         private void numericUpDown_axis_ValueChanged(object sender, EventArgs e)
         {
             if (!_IsInit && _SlaveInfo != null)
-                _SlaveInfo.AxisNum = (int)numericUpDown_axis.Value;
+                (_Pending[_Device] = _SlaveInfo).AxisNum = (int)numericUpDown_axis.Value;
         }
 
         private void button_add_Click(object sender, EventArgs e)
@@ -192,6 +195,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
             item.PDOEntitySubIndex = entry.Subindex ?? 0;
             item.DataSize = entry.BitLen;
             CurrentPdos.Add(item);
+            _Pending[_Device] = _SlaveInfo;
             RefreshPdoList();
         }
 
@@ -200,20 +204,26 @@ namespace Evmenex.DMC.IDE.EtherCAT
             if (CurrentPdos != null && listView_pdos.SelectedItems.Count > 0)
             {
                 CurrentPdos.Remove(listView_pdos.SelectedItems[0].Tag as EtherCATSlavePDOItem);
+                _Pending[_Device] = _SlaveInfo;
                 RefreshPdoList();
             }
         }
 
         /// <summary>
-        /// Adds a new entry to the database, writes the database file and refreshes the device's row.
+        /// Adds the new entries of the shown and the edited devices to the database, writes the database file and refreshes their rows.
         /// </summary>
         public void Save()
         {
-            if (_SlaveInfo != null && _Context.SlaveConfig.SlaveInfos.GetItem(_Context, _Device) == null)
-                _Context.SlaveConfig.SlaveInfos.Add(_SlaveInfo);
+            if (_SlaveInfo != null)
+                _Pending[_Device] = _SlaveInfo;
+            foreach (EcEsiManager.Device device in _Pending.Keys)
+            {
+                if (_Context.SlaveConfig.SlaveInfos.GetItem(_Context, device) == null)
+                    _Context.SlaveConfig.SlaveInfos.Add(_Pending[device]);
+                esiEditGroupListView1.RefreshDevice(device);
+            }
             _Context.SlaveConfig.Save();
-            if (_Device != null)
-                esiEditGroupListView1.RefreshDevice(_Device);
+            _Pending.Clear();
         }
     }
 }

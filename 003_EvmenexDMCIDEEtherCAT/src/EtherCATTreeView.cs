@@ -977,6 +977,10 @@ namespace Evmenex.DMC.IDE.EtherCAT
             {
                 tv.ContextMenuStrip = this.contextMenuStrip1;
             }
+            else if (this.IsEtherCATModule(node))
+            {
+                tv.ContextMenuStrip = this.contextMenuStrip2;
+            }
 
             return;
         }

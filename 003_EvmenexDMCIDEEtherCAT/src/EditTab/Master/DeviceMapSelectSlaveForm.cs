@@ -61,7 +61,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
         {
             Button ok = new Button { Text = "确定", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Right | AnchorStyles.Bottom, Location = new Point(200, 8) };
             Button cancel = new Button { Text = "取消", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom, Location = new Point(285, 8) };
-            Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            Panel bottom = new Panel { Dock = DockStyle.Bottom, Size = new Size(370, 40) };
             bottom.Controls.AddRange(new Control[] { ok, cancel });
             form.ClientSize = new Size(370, 320);
             form.Controls.Add(list);
