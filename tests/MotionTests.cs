@@ -204,10 +204,12 @@ namespace EvmenexDMCIDE.Tests
             Assert.Equal(want, Snap(items, 1));
         }
 
-        [Fact]
-        public void ExportedIniLoadsBackIntoTheSettings()
+        [Theory]
+        [InlineData("0=0x5800")]
+        [InlineData("0=0x5016")]
+        public void ExportedIniLoadsBackIntoTheSettings(string cards)
         {
-            var m = Card5800();
+            var m = Card<MotionControllerLTDMC>(cards);
             var items = Settings(m.MotionControllerSet);
             Fill(items, 2);
             Ok(m.DownloadSetting());

@@ -865,6 +865,7 @@ namespace Evmenex.DMC.IDE.Motion
 
                 #region Int
                 case MotionControllerSetEditTypes.Int:
+                case MotionControllerSetEditTypes.HomeModeEx:
                     val = Convert.ToInt32(txt);
                     break;
                 #endregion Int
@@ -1029,8 +1030,7 @@ namespace Evmenex.DMC.IDE.Motion
                 case MotionControllerSetEditTypes.HomeMode:
                     txt = _MotionController.HomeModeToInt((HomeModes)val).ToString();
                     break;
-                // HomeModeEx is written as the value's own text. ToValue has no matching case, so
-                // reading it back relies on an override of ToValue.
+                // HomeModeEx is written as the value's own text, which ToValue reads back as an Int.
                 case MotionControllerSetEditTypes.HomeModeEx:
                     txt = val.ToString();
                     break;
