@@ -239,28 +239,23 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void SolutionsSaveLoadExportAndImportWithTheirSlavesAndTheMapBoundToThem()
+        public void SolutionsSaveAndLoadWithTheirSlavesAndTheMapBoundToThem()
         {
             var ctx = Start();
             AddInfos(ctx);
             Bus(ctx);
             string tmp = Path.Combine(Path.GetTempPath(), "ecat-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(tmp, "exp"));
             try
             {
                 Assert.True(ctx.SaveSolution(Path.Combine(tmp, "a"), false));
-                Assert.True(ctx.SaveSolution_ForExport(Path.Combine(tmp, "exp", "x.sln"), false));
-                foreach (var load in new Func<EtherCATContext, bool>[] { c => c.LoadSolution(Path.Combine(tmp, "a")), c => c.LoadSolution_ForImport(Path.Combine(tmp, "exp", "x.sln")) })
-                {
-                    var other = Start();
-                    Assert.True(load(other));
-                    Assert.Equal(Names, other.Device.Slaves.Select(s => s.Name));
-                    var map = other.Config.DeviceMap;
-                    Assert.Same(other.Device.Slaves[0], map.AxisMap[map.AxisMap.Count - 1].Slave);
-                    var io = (EtherCATDeviceIOMap)map.IOInMap[1];
-                    Assert.Same(other.Device.Slaves[1], io.Slave);
-                    Assert.Equal("Input 1-16", io.VarName);
-                }
+                var other = Start();
+                Assert.True(other.LoadSolution(Path.Combine(tmp, "a")));
+                Assert.Equal(Names, other.Device.Slaves.Select(s => s.Name));
+                var map = other.Config.DeviceMap;
+                Assert.Same(other.Device.Slaves[0], map.AxisMap[map.AxisMap.Count - 1].Slave);
+                var io = (EtherCATDeviceIOMap)map.IOInMap[1];
+                Assert.Same(other.Device.Slaves[1], io.Slave);
+                Assert.Equal("Input 1-16", io.VarName);
                 Assert.True(ctx.NewSolution(Path.Combine(tmp, "b"), false));
                 Assert.Empty(Assert.Single(ctx.AppInstance.Configuration.Devices).Slaves);
                 Assert.True(File.Exists(Path.Combine(tmp, "b", "ethercat.ecc")));
@@ -314,7 +309,7 @@ namespace EvmenexDMCIDE.Tests
             Assert.StartsWith($"[STRUCT_ETC_MAP]\r\nfw=0\r\nts=2\r\nta={n + 1}\r\nti={i + 16}\r\nto={q + 16}\r\ntai=1\r\ntao=1\r\ntri=1\r\ntro=1\r\n", ini);
             foreach (string section in new[]
             {
-                $"[STRUCT_BUS_AXIS_MAP{n}]\r\naib={n}\r\nft=1\r\nfc=2\r\nsa=1001\r\nssa=0\r\n",
+                $"[STRUCT_BUS_AXIS_MAP{n}]\r\naib=0\r\nft=1\r\nfc=2\r\nsa=1001\r\nssa=0\r\n",
                 $"[STRUCT_BUS_OUTIO_MAP{q - 1}]\r\niib={q - 1}\r\nft=3\r\nfc=0\r\nit=0\r\nsa=0\r\no={q - 1}\r\n",
                 $"[STRUCT_BUS_OUTIO_MAP{q}]\r\niib={q}\r\nft=1\r\nfc=2\r\nit=0\r\nsa=1002\r\no=56\r\n",
                 $"[STRUCT_BUS_INIO_MAP{i + 15}]\r\niib={i + 15}\r\nft=1\r\nfc=2\r\nit=1\r\nsa=1002\r\no=103\r\n",

@@ -31,7 +31,9 @@ namespace Evmenex.DMC.IDE.EtherCAT
             // 
             // imageList1
             // 
+            this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList1.Images.SetKeyName(0, "(12,09).ico");
             // 
             // panel1
             // 

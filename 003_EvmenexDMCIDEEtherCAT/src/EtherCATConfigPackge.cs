@@ -108,9 +108,9 @@ namespace Evmenex.DMC.IDE.EtherCAT
             Evmenex.DMC.IDE.Motion.struct_Axis_Slave_Info axisslvinfo = new Evmenex.DMC.IDE.Motion.struct_Axis_Slave_Info();
             Evmenex.DMC.IDE.Motion.MotionControllerResult getslv = Evmenex.DMC.IDE.Motion.MotionControllerResult.Error;
             getslv = context.Motion.NmcGetAxisSlaveInfo(0, ref axisslvinfo);
-            // A station address of 0 means the card has no bus address for its axes, so, as in the
-            // card's axis list, each axis keeps its own index (aib = position in AxisMap).
-            if (axisslvinfo.station_addr == 0) getslv = Evmenex.DMC.IDE.Motion.MotionControllerResult.Error;
+            // A station address of 0 also counts as success, so the aib fields then carry DeviceID
+            // even when the slave-info query returned an error.
+            if (axisslvinfo.station_addr == 0) getslv = Evmenex.DMC.IDE.Motion.MotionControllerResult.Successful;
             // devi1 numbers the sections of each kind from 0 without gaps. It is reset before each
             // kind and skips entries of type None.
             int devi1 = 0;

@@ -1362,7 +1362,6 @@ namespace Evmenex.DMC.IDE.EtherCAT
             InitAppInstance();
             // 加载项目
             OpenProject( _Solution.ProjectPath );
-            Config.DeviceMap.Update( this );
             return true;
         }
 

@@ -509,9 +509,6 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
             
             // Set EtherCAT address
             UInt16 wStaAlias = 0;
-            // Module records of modular slaves (top bit of dwSlaveId set) follow their slave in the
-            // bus info; without them infos[i] lines up with dev.Slaves[i].
-            infos = Array.FindAll(infos, x => (x.dwSlaveId & 0x80000000) == 0);
 
             // Loop through all slaves
             for (int i = 0; i < dev.Slaves.Count; ++i)

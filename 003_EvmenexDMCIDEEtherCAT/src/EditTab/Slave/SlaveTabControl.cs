@@ -67,7 +67,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
 
                 // The module page is shown only when the slave has slots. When it is added back,
                 // it goes at the end of the tab order.
-                if (_Slave == null || _Slave.MdpData.Slots.Count <= 0)
+                if (_Slave.MdpData.Slots.Count <= 0)
                 {
                     this.tabControl1.TabPages.Remove(this.tabPage7);
                 }
