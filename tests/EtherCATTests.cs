@@ -80,7 +80,7 @@ namespace EvmenexDMCIDE.Tests
             Guard();
             Main = new MainForm();
             Main.Show();
-            var ctx = Main.Cards[0].EtherCATContext;
+            var ctx = StartTests.Cards(Main)[0].EtherCATContext;
             AddInfos(ctx);
             return ctx;
         }
@@ -357,7 +357,7 @@ namespace EvmenexDMCIDE.Tests
         public void CardNodeCarriesTheEtherCATTreeWhoseMenuScansTheBusOutsideSimulateMode()
         {
             var ctx = StartMain();
-            var ecat = Main.CardTree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "EtherCAT");
+            var ecat = StartTests.CardTree(Main).Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "EtherCAT");
             Assert.Same(ecat, ctx.TreeView.RootNode);
             var master = MasterNode(ctx);
             Assert.Equal("EtherCAT Master", master.Text);
@@ -445,7 +445,7 @@ namespace EvmenexDMCIDE.Tests
             string[] listed = null;
             Dialogs(() => Menu(ctx, master.Nodes[1], "toolStripMenuItem_slaveremove"), f =>
             {
-                listed = ((SlaveDeleteForm)f).List.Items.Cast<string>().ToArray();
+                listed = Find<ListBox>(f).Items.Cast<string>().ToArray();
                 f.DialogResult = DialogResult.OK;
             });
             Assert.Equal(new[] { "Slave_1002 [SD402]" }, listed);
@@ -456,12 +456,12 @@ namespace EvmenexDMCIDE.Tests
             bool emptyTaken = true;
             Dialogs(() => Menu(ctx, master.Nodes[0], "toolStripMenuItem_rename"), f =>
             {
-                var r = (RenameForm)f;
-                r.NameBox.Text = " ";
-                r.OKButton.PerformClick();
-                emptyTaken = r.OKButton.Enabled || r.DialogResult != DialogResult.None;
-                r.NameBox.Text = "Axis X";
-                r.OKButton.PerformClick();
+                var ok = Named<Button>(f, "确定");
+                Find<TextBox>(f).Text = " ";
+                ok.PerformClick();
+                emptyTaken = ok.Enabled || f.DialogResult != DialogResult.None;
+                Find<TextBox>(f).Text = "Axis X";
+                ok.PerformClick();
             });
             Assert.False(emptyTaken);
             Assert.Equal("Axis X", dev.Slaves[0].Name);
@@ -470,7 +470,7 @@ namespace EvmenexDMCIDE.Tests
 
             Dialogs(() => Menu(ctx, master, "toolStripMenuItem_slaveremoveall"), f =>
             {
-                listed = ((SlaveDeleteForm)f).List.Items.Cast<string>().ToArray();
+                listed = Find<ListBox>(f).Items.Cast<string>().ToArray();
                 f.DialogResult = DialogResult.OK;
             });
             Assert.Equal(5, listed.Length);
@@ -564,7 +564,7 @@ namespace EvmenexDMCIDE.Tests
             ctx.OutputError("bad");
             ctx.ShowDebugForm();
             Assert.Single(Main.GetDockPanel().Contents.OfType<EtherCATDebugForm>());
-            Assert.Equal(new[] { "hello", "错误: bad" }, debug.Output.Lines.Where(l => l != "").ToArray());
+            Assert.Equal(new[] { "hello", "错误: bad" }, Find<TextBox>(debug).Lines.Where(l => l != "").ToArray());
         }
 
         [Fact]
@@ -582,7 +582,7 @@ namespace EvmenexDMCIDE.Tests
             Assert.Same(ctx.Device.Slaves[0], Find<SlaveTabControl>(ctx.ConfigForm).Slave);
 
             var cfg = Front(Find<MasterConfigTabControl>(page));
-            cfg.MapSelector.SelectedIndex = 1;
+            Find<ComboBox>(cfg).SelectedIndex = 1;
             var inputs = ctx.Config.DeviceMap.IOInMap;
             var bus = (EtherCATDeviceIOMap)inputs[1];
             cfg.List.Items[1].Selected = true;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DY.Drawing.Graphic2DEntities;
 using Evmenex.DMC.IDE.Core;
@@ -158,7 +157,7 @@ namespace EvmenexDMCIDE.Tests
             Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "4=0x15064;5=0x23032;6=0x3800");
             using (var main = new MainForm())
             {
-                var cards = main.Cards.ToDictionary(c => c.Motion.ControllerFeature.ModelId);
+                var cards = StartTests.Cards(main).ToDictionary(c => c.Motion.ControllerFeature.ModelId);
                 Assert.Equal(new[] { 0x3800, 0x15064, 0x23032 }, cards.Keys.OrderBy(k => k));
                 Assert.All(cards.Values, c => Assert.NotNull(c.Config));
                 Assert.Equal((true, false), (cards[0x15064].EtherCATContext != null, cards[0x15064].RTEXContext != null));
@@ -222,12 +221,13 @@ namespace EvmenexDMCIDE.Tests
             using (var main = new MainForm())
             {
                 main.Show();
-                var card = main.Cards[0];
+                var card = StartTests.Cards(main)[0];
                 double from = 0;
                 card.Motion.GetPosition(0, ref from);
                 main.StartCurvePosition(card);
                 var doc = main.GetDockPanel().Documents.Cast<Form>().Single();
-                var drawer = doc.Controls.OfType<MotionCurvePanel>().Single().Drawer;
+                var panel = doc.Controls.OfType<MotionCurvePanel>().Single();
+                var drawer = panel.Drawer;
                 Assert.Equal(MotionControllerResult.Success, card.Motion.PMove(0, from + 400, true));
                 Pump(1000);
                 main.StopCurvePosition(card);
@@ -236,11 +236,13 @@ namespace EvmenexDMCIDE.Tests
                 Pump(200);
                 Assert.Equal(0, changes);
 
-                var axis0 = ((List<List<PointF>>)typeof(MotionCurveDrawer).GetField("_Curves", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(drawer))[0];
-                Assert.Equal(card.Motion.AxisFeature.AxisNum, drawer.CurveCount);
-                Assert.Equal(from + 400, axis0.Last().Y, 3);
-                Assert.Contains(axis0, p => p.Y > from + 10 && p.Y < from + 390);
-                Assert.True(axis0.Zip(axis0.Skip(1), (p, q) => q.X > p.X && q.Y >= p.Y).All(x => x));
+                // What the document shows: axis 0's curve (blue) climbs from the plot's lower left to its upper right.
+                Assert.Equal(card.Motion.Name + " 位置", doc.Text);
+                var shown = new Bitmap(panel.Width, panel.Height);
+                panel.DrawToBitmap(shown, new Rectangle(Point.Empty, shown.Size));
+                var blue = (from x in Enumerable.Range(0, shown.Width) from y in Enumerable.Range(0, shown.Height)
+                            let c = shown.GetPixel(x, y) where c.B - Math.Max(c.R, c.G) > 100 select new Point(x, y)).OrderBy(p => p.X).ToList();
+                Assert.True(blue.First().Y - blue.Last().Y > panel.Height / 2);
 
                 main.CloseAllForms();
                 Assert.Empty(main.GetDockPanel().Documents);

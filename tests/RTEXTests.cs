@@ -152,7 +152,7 @@ namespace EvmenexDMCIDE.Tests
             Write(RtexFile(motion), new[] { Axis(T.RTEX, 0, 1, 0) }, new[] { Io(T.RTEX, 0, 3, "IO16", 1) });
             using (var main = new MainForm())
             {
-                var card = main.Cards.Single();
+                var card = StartTests.Cards(main).Single();
                 Assert.Equal(MotionControllerResult.Success, main.DownloadRTEX(card));
                 string uploaded = null;
                 Assert.Equal(MotionControllerResult.Success, card.Motion.RTEXUploadSettings(ref uploaded));

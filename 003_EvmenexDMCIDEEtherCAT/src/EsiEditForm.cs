@@ -108,14 +108,6 @@ namespace Evmenex.DMC.IDE.EtherCAT
             parent.Controls.Add(button);
         }
 
-        /// <summary>
-        /// Entry of the device being edited: the stored one, or a new one that Save adds.
-        /// </summary>
-        public EtherCATSlaveInfo SlaveInfo
-        {
-            get { return _SlaveInfo; }
-        }
-
         public void SetDevice(EcEsiManager.Device device)
         {
             _Device = device;

@@ -20,8 +20,6 @@ namespace Evmenex.DMC.IDE.EtherCAT
             关闭所有ToolStripMenuItem.Visible = false;
         }
 
-        public TextBox Output { get { return _Output; } }
-
         private void Context_MessageOutput(object sender, EventArgs e)
         {
             Append((e as EtherCATContext.OutputEventArgs).Message);

@@ -28,10 +28,6 @@ namespace Evmenex.DMC.IDE.EtherCAT
             _OK.Click += (s, e) => Rename();
         }
 
-        public TextBox NameBox { get { return _Name; } }
-
-        public Button OKButton { get { return _OK; } }
-
         private void Rename()
         {
             string name = _Name.Text.Trim();

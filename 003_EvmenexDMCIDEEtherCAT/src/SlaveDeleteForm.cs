@@ -19,7 +19,5 @@ namespace Evmenex.DMC.IDE.EtherCAT
                 _List.Items.Add(s.DisplayName);
             DeviceMapSelectSlaveForm.InitDialog(this, _List);
         }
-
-        public ListBox List { get { return _List; } }
     }
 }

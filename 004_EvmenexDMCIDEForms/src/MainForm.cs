@@ -106,16 +106,6 @@ namespace Evmenex.DMC.IDE.Forms
             this.outputForm.Show(this.dockPanel, DockState.DockBottom);
         }
 
-        /// <summary>
-        /// 控制卡资源树
-        /// </summary>
-        public TreeView CardTree { get { return treeView_Cards; } }
-
-        /// <summary>
-        /// 扫描到的控制卡
-        /// </summary>
-        public List<CardItem> Cards { get { return _Cards; } }
-
         private static CardItem CardOf(TreeNode node)
         {
             while (node.Parent != null)

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using DY.Drawing.Controls;
-using DY.Drawing.Graphic2DEntities;
 
 namespace Evmenex.DMC.IDE.Forms.Controls
 {
@@ -17,7 +16,6 @@ namespace Evmenex.DMC.IDE.Forms.Controls
 
         private readonly object _Lock = new object();
         private readonly List<List<PointF>> _Curves = new List<List<PointF>>();
-        private Graphic2DEntityBase _Theory = null;
 
         /// <summary>
         /// 每条曲线保留的最多点数, 超出时丢弃最早的点
@@ -28,27 +26,6 @@ namespace Evmenex.DMC.IDE.Forms.Controls
         /// X/Y 等比例 (路径图用)
         /// </summary>
         public bool EqualScale { get; set; }
-
-        /// <summary>
-        /// 理论曲线 (灰色虚线), null 为不画
-        /// </summary>
-        public Graphic2DEntityBase Theory
-        {
-            get { return _Theory; }
-            set
-            {
-                _Theory = value;
-                OnChanged();
-            }
-        }
-
-        /// <summary>
-        /// 曲线条数
-        /// </summary>
-        public int CurveCount
-        {
-            get { lock (_Lock) { return _Curves.Count; } }
-        }
 
         /// <summary>
         /// 给第 curve 条曲线 (如轴号) 加一个采样点; 曲线按需创建, 颜色按序号取
@@ -93,16 +70,10 @@ namespace Evmenex.DMC.IDE.Forms.Controls
                     curves.Add(c.ToArray());
                 }
             }
-            PointF[] theory = null;
-            Graphic2DEntityBase t = _Theory;
-            if (t != null)
-            {
-                theory = Array.ConvertAll(t.ToPolyline(), p => new PointF((float)p.X, (float)p.Y));
-            }
 
             // 数据范围
             float x0 = float.MaxValue, y0 = float.MaxValue, x1 = float.MinValue, y1 = float.MinValue;
-            foreach (PointF[] c in theory == null ? curves : new List<PointF[]>(curves) { theory })
+            foreach (PointF[] c in curves)
             {
                 foreach (PointF p in c)
                 {
@@ -135,13 +106,6 @@ namespace Evmenex.DMC.IDE.Forms.Controls
                 g.DrawString(y0.ToString("G5"), font, Brushes.Gray, bounds.Left + 2, area.Bottom - 6);
                 g.DrawString(x0.ToString("G5"), font, Brushes.Gray, area.Left, area.Bottom + 2);
                 g.DrawString(x1.ToString("G5"), font, Brushes.Gray, area.Right - 40, area.Bottom + 2);
-            }
-            if (theory != null && theory.Length > 1)
-            {
-                using (Pen pen = new Pen(Color.Gray) { DashStyle = DashStyle.Dash })
-                {
-                    g.DrawLines(pen, map(theory));
-                }
             }
             for (int i = 0; i < curves.Count; i++)
             {

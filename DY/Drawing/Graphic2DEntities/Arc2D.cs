@@ -36,63 +36,11 @@ namespace DY.Drawing.Graphic2DEntities
         /// </summary>
         public bool Clockwise { get; set; }
 
-        /// <summary>
-        /// 扫掠角, 逆时针为正; 起止角重合时为整圈
-        /// </summary>
-        public double SweepAngle
-        {
-            get
-            {
-                double a = Clockwise ? StartAngle - EndAngle : EndAngle - StartAngle;
-                a %= 2 * Math.PI;
-                if (a <= Eps)
-                {
-                    a += 2 * Math.PI;
-                }
-                return Clockwise ? -a : a;
-            }
-        }
-
-        public Point2D StartPoint
-        {
-            get { return PointAt(StartAngle); }
-        }
-
-        public Point2D EndPoint
-        {
-            get { return PointAt(EndAngle); }
-        }
-
-        private Point2D PointAt(double angle)
-        {
-            return new Point2D(Center.X + Radius * Math.Cos(angle), Center.Y + Radius * Math.Sin(angle));
-        }
-
         public override object Clone()
         {
             Arc2D a = (Arc2D)MemberwiseClone();
             a.Center = (Point2D)Center.Clone();
             return a;
-        }
-
-        public override Point2D[] ToPolyline()
-        {
-            return Sample(Center, Radius, StartAngle, SweepAngle);
-        }
-
-        /// <summary>
-        /// 按约 5 度一段采样圆弧
-        /// </summary>
-        internal static Point2D[] Sample(Point2D c, double r, double start, double sweep)
-        {
-            int n = Math.Max(2, (int)Math.Ceiling(Math.Abs(sweep) / (Math.PI / 36)));
-            Point2D[] pts = new Point2D[n + 1];
-            for (int i = 0; i <= n; i++)
-            {
-                double a = start + sweep * i / n;
-                pts[i] = new Point2D(c.X + r * Math.Cos(a), c.Y + r * Math.Sin(a));
-            }
-            return pts;
         }
 
         /// <summary>

@@ -23,10 +23,5 @@ namespace DY.Drawing.Graphic2DEntities
         {
             return new Circle2D((Point2D)Center.Clone(), Radius);
         }
-
-        public override Point2D[] ToPolyline()
-        {
-            return Arc2D.Sample(Center, Radius, 0, 2 * Math.PI);
-        }
     }
 }

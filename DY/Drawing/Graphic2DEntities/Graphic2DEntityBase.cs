@@ -1,4 +1,4 @@
-// Stands in for the DY framework's 2D entity base: serializable, cloneable, reducible to a polyline.
+// Stands in for the DY framework's 2D entity base: serializable, cloneable.
 using System;
 
 namespace DY.Drawing.Graphic2DEntities
@@ -13,10 +13,5 @@ namespace DY.Drawing.Graphic2DEntities
         /// 深拷贝
         /// </summary>
         public abstract object Clone();
-
-        /// <summary>
-        /// 折线近似 (用于绘制)
-        /// </summary>
-        public abstract Point2D[] ToPolyline();
     }
 }

@@ -19,19 +19,9 @@ namespace DY.Drawing.Graphic2DEntities
 
         public Point2D End { get; set; }
 
-        public double Length
-        {
-            get { return Start.DistanceTo(End); }
-        }
-
         public override object Clone()
         {
             return new Line2D((Point2D)Start.Clone(), (Point2D)End.Clone());
-        }
-
-        public override Point2D[] ToPolyline()
-        {
-            return new Point2D[] { (Point2D)Start.Clone(), (Point2D)End.Clone() };
         }
     }
 }

@@ -29,11 +29,6 @@ namespace DY.Drawing.Graphic2DEntities
             return new Point2D(X, Y);
         }
 
-        public override Point2D[] ToPolyline()
-        {
-            return new Point2D[] { new Point2D(X, Y) };
-        }
-
         public override string ToString()
         {
             return string.Format("({0},{1})", X, Y);

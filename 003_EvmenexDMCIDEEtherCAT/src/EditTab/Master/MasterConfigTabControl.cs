@@ -42,8 +42,6 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
 
         public ListView List { get { return _List; } }
 
-        public ComboBox MapSelector { get { return _Maps; } }
-
         internal override void SetDevice(EcDevice dev)
         {
             base.SetDevice(dev);
