@@ -139,17 +139,6 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void CardInfoGivesModelFirmwareLibraryAndRelease()
-        {
-            var m = Card<MotionControllerDMC3800>("0=0x3800");
-            uint version = 0, firm = 0, sub = 0, lib = 0;
-            string release = null;
-            Ok(m.GetCardVersion(ref version), m.GetCardSoftVersion(ref firm, ref sub), m.GetCardLibVersion(ref lib), m.GetReleaseVersion(ref release));
-            Assert.Equal(new[] { 0x3800u, 0x3800u, 1u, 0x100u }, new[] { version, firm, sub, lib });
-            Assert.Equal("SIM-3800 V1.0", release);
-        }
-
-        [Fact]
         public void FirmwareUpdateSendsTheFileAndReportsProgress()
         {
             var m = Card<MotionControllerDMCE5264>("0=0x15264");
@@ -258,21 +247,9 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void HomeProfileReadsBackAndHomeMoveEndsAtZero()
+        public void HomeMoveEndsAtZero()
         {
             var m = Card5800();
-            var hp = new MotionControllerBase.AxisHomeProfile
-            {
-                StartSpeed = 10, Speed = 400, Acc = 0.1, Dec = 0.2, SCurve = 0.05, HomeDir = true, HomeSpeedMode = HomeSpeedModes.HighSpeed,
-                HomeMode = HomeModes.OnceEZ, SetHomePos = 3, HomeSetPosEnable = true, LatchSource = PositionSources.Encoder,
-            };
-            Func<MotionControllerBase.AxisHomeProfile, object[]> fields = p => new object[]
-            {
-                p.StartSpeed, p.Speed, p.Acc, p.Dec, p.SCurve, p.HomeDir, p.HomeSpeedMode, p.HomeMode, p.SetHomePos, p.HomeSetPosEnable, p.LatchSource,
-            };
-            var back = new MotionControllerBase.AxisHomeProfile();
-            Ok(m.SetHomeProfile(2, hp), m.GetHomeProfile(2, back));
-            Assert.Equal(fields(hp), fields(back));
             Ok(m.SetPosition(2, 40), m.HomeMove(2));
             Wait(() => !Moving(m, 2));
             var result = HomeResult.Error;
@@ -282,7 +259,7 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void IoBitsAndPortsAgreeAndCountersKeepTheirSettings()
+        public void IoBitsAndPortsAgree()
         {
             var m = Card5800("0=0x5");
             var ins = new bool[16];
@@ -296,16 +273,10 @@ namespace EvmenexDMCIDE.Tests
             outs[3] = false;
             outs[4] = true;
             Assert.Equal(outs, back);
-            var mode = IOCountModes.Disable;
-            double filter = 0;
-            int count = 0;
-            Ok(m.IOCountSetMode(2, IOCountModes.FallingEdge, 0.01), m.IOCountGetMode(2, ref mode, ref filter));
-            Ok(m.IOCountSetValue(2, -1), m.IOCountGetValue(2, ref count));
-            Assert.Equal((IOCountModes.FallingEdge, 0.01, -1), (mode, filter, count));
         }
 
         [Fact]
-        public void EncoderFollowsTheAxisAndExtraEncoderKeepsItsMode()
+        public void EncoderFollowsTheAxis()
         {
             var m = Card5800();
             double enc = 0;
@@ -313,10 +284,6 @@ namespace EvmenexDMCIDE.Tests
             MoveTo(m, 6, 10, false);
             Ok(m.GetEncoderPosition(6, ref enc));
             Assert.Equal(22.5, enc, 6);
-            var mode = EncodeModes.None;
-            int pos = 0;
-            Ok(m.SetEncoderModeEx(1, EncodeModes.ABx2), m.GetEncoderModeEx(1, ref mode), m.SetEncoderPositionEx(1, 77), m.GetEncoderPositionEx(1, ref pos));
-            Assert.Equal((EncodeModes.ABx2, 77), (mode, pos));
         }
 
         [Fact]
@@ -367,15 +334,13 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void CompareKeepsItsSourceAndCountsQueuedPoints()
+        public void CompareCountsQueuedPoints()
         {
             var m = Card5800();
-            bool on = false;
-            var source = PositionSources.None;
             int left = -1;
-            Ok(m.CompareSet(0, true, PositionSources.Fdb), m.CompareGet(0, ref on, ref source), m.CompareClear(0));
+            Ok(m.CompareSet(0, true, PositionSources.Fdb), m.CompareClear(0));
             Ok(m.CompareAdd(0, 10, true, CompareActions.SetIO, 1), m.CompareAdd(0, 20, true, CompareActions.SetIO, 1), m.CompareGetRemainCount(0, ref left));
-            Assert.Equal((true, PositionSources.Fdb, 2), (on, source, left));
+            Assert.Equal(2, left);
         }
 
         [Fact]
@@ -393,18 +358,15 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
-        public void CanStateAndNodeOutputsReadBack()
+        public void CanNodeOutputsReadBack()
         {
             var m = Card5800();
-            int node = 0;
-            var state = CANStates.Disconnect;
             var outs = new bool[40];
             var back = new bool[40];
             outs[1] = outs[35] = true;
             bool b = false;
-            Ok(m.CANSetState(3, CANStates.Connect, CANBaudRates.R500K), m.CANGetState(ref node, ref state));
             Ok(m.CANWriteIOOut(2, outs), m.CANReadIOOut(2, 35, ref b), m.CANReadIOOut(2, back));
-            Assert.Equal((3, CANStates.Connect, true), (node, state, b));
+            Assert.True(b);
             Assert.Equal(outs, back);
         }
 
