@@ -1,5 +1,3 @@
-// Stands in for the slave-info editor: picks a catalogue device and edits its entry of the slave-info
-// database (kind, axes, PDO lists, entries picked with EsiEditPDOSelectForm), then saves the database.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,6 +7,11 @@ using Evmenex.DMC.IDE.EtherCAT.Controls;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The slave-info editor: picks a catalogue device and edits its entry of the slave-info
+    /// database (kind, axes, PDO lists, entries picked with EsiEditPDOSelectForm), then saves the
+    /// database.
+    /// </summary>
     public class EsiEditForm : Form
     {
         private EtherCATContext _Context = null;

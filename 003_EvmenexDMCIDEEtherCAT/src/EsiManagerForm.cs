@@ -1,5 +1,3 @@
-// Stands in for the ESI manager dialog: lists the ESI catalogue, imports and deletes the files of the
-// EtherCAT\ESI folder and rebuilds the catalogue cache from that folder.
 using System;
 using System.Drawing;
 using System.IO;
@@ -10,6 +8,10 @@ using Evmenex.DMC.IDE.EtherCAT.Controls;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The ESI manager dialog: lists the ESI catalogue, imports and deletes the files of the
+    /// EtherCAT\ESI folder and rebuilds the catalogue cache from that folder.
+    /// </summary>
     public class EsiManagerForm : Form
     {
         private EtherCATContext _Context = null;

@@ -1,10 +1,12 @@
-// Stands in for the EtherCAT debug window: a document showing the context's message and error output.
 using System;
 using System.Windows.Forms;
 using Evmenex.DMC.IDE.Util;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The EtherCAT debug window: a document showing the context's message and error output.
+    /// </summary>
     public class EtherCATDebugForm : TabForm
     {
         private EtherCATContext _Context;

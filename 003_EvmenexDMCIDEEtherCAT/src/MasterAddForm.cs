@@ -1,4 +1,3 @@
-// Stands in for the add-master dialog: picks a master description (EMI) and a name for it.
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -6,6 +5,9 @@ using EcCore;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The add-master dialog: picks a master description (EMI) and a name for it.
+    /// </summary>
     public class MasterAddForm : Form
     {
         private ComboBox _Emis = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(12, 12), Width = 340 };

@@ -1,10 +1,12 @@
-// Stands in for the rename dialog: edits the slave's display name; an empty name is not taken.
 using System.Drawing;
 using System.Windows.Forms;
 using EcCore;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The rename dialog: edits the slave's display name; an empty name is not taken.
+    /// </summary>
     public class RenameForm : Form
     {
         private EcSlave _Slave;

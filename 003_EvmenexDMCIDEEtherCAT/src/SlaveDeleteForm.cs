@@ -1,5 +1,3 @@
-// Stands in for the remove-slave confirmation: lists the slaves that would go (for one slave those
-// of GetSlaveToRemove, for none all slaves of the master); OK confirms.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EcCore;
@@ -7,6 +5,10 @@ using Evmenex.DMC.IDE.EtherCAT.EditTab.Master;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The remove-slave confirmation: lists the slaves that would go (for one slave those of
+    /// GetSlaveToRemove, for none all slaves of the master); OK confirms.
+    /// </summary>
     public class SlaveDeleteForm : Form
     {
         private ListBox _List = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };

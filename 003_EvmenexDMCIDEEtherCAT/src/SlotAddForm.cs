@@ -1,5 +1,3 @@
-// Stands in for the slot insert dialog of the tree menu: puts a chosen module of the slave into the
-// first free slot after the selected slot module (or the first free slot).
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,6 +6,10 @@ using EcCore;
 
 namespace Evmenex.DMC.IDE.EtherCAT
 {
+    /// <summary>
+    /// The slot insert dialog of the tree menu: puts a chosen module of the slave into the first
+    /// free slot after the selected slot module (or the first free slot).
+    /// </summary>
     public class SlotAddForm : Form
     {
         private EcSlave _Slave = null;

@@ -1,8 +1,11 @@
-// Stands in for the CoE dictionary list of the slave's CoE page: the object dictionary list with the context.
 using System.ComponentModel;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The CoE dictionary list of the slave's CoE page: the object dictionary list with the
+    /// context.
+    /// </summary>
     public class CoEDictionaryListView : ODGroupListView
     {
         [DefaultValue(null)]

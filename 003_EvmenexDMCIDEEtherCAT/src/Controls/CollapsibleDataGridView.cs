@@ -1,4 +1,3 @@
-// Stands in for the drive parameter grid: shows one group of _DriverParamList with a check box and an editable value per row.
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -6,6 +5,10 @@ using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The drive parameter grid: shows one group of _DriverParamList with a check box and an
+    /// editable value per row.
+    /// </summary>
     public class CollapsibleDataGridView : UserControl
     {
         public List<DriverParamItem> _DriverParamList = new List<DriverParamItem>();

@@ -1,4 +1,3 @@
-// Stands in for the CoE value editor: a text box that shows and reads a value in the data type of its dictionary entry.
 using System;
 using System.ComponentModel;
 using System.Globalization;
@@ -9,6 +8,10 @@ using EcEniEngine;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The CoE value editor: a text box that shows and reads a value in the data type of its
+    /// dictionary entry.
+    /// </summary>
     public class DataEditControl : UserControl
     {
         private TextBox _TextBox = new TextBox();

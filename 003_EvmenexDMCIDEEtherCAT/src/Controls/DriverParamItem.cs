@@ -1,6 +1,9 @@
-// Stands in for one drive parameter row of the parameter page: the show-table columns plus the dictionary address.
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// One drive parameter row of the parameter page: the show-table columns plus the dictionary
+    /// address.
+    /// </summary>
     public class DriverParamItem
     {
         public int GroupLevel { get; set; }

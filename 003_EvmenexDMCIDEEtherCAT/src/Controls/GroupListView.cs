@@ -1,11 +1,13 @@
-// Stands in for the grouped list view: a DataGridView bound to a DataTable whose "GroupLevel" and
-// "Collapsed" columns give the tree; collapsing hides rows, so grid row i stays table row i.
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The grouped list view: a DataGridView bound to a DataTable whose "GroupLevel" and
+    /// "Collapsed" columns give the tree; collapsing hides rows, so grid row i stays table row i.
+    /// </summary>
     public class GroupListView : DataGridView
     {
         private DataTable _Data = null;

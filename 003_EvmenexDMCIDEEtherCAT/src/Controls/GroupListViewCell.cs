@@ -1,11 +1,13 @@
-// Stands in for the group cell of GroupListView: indent by group level, +/- glyph for rows with
-// children, the row's "Image" (when the table has one), then the text; a click toggles the group.
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The group cell of GroupListView: indent by group level, +/- glyph for rows with children,
+    /// the row's "Image" (when the table has one), then the text; a click toggles the group.
+    /// </summary>
     public class GroupListViewCell : DataGridViewTextBoxCell
     {
         private const int Indent = 16;

@@ -1,8 +1,10 @@
-// Stands in for the plain text column of GroupListView: read-only cells of GroupListViewTextCell.
 using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The plain text column of GroupListView: read-only cells of GroupListViewTextCell.
+    /// </summary>
     public class GroupListViewTextColumn : DataGridViewTextBoxColumn
     {
         public GroupListViewTextColumn()

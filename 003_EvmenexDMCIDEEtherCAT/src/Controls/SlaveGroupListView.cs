@@ -1,5 +1,3 @@
-// Stands in for the slave picker of SlaveAddForm: the ESI catalogue of EsiGroupListView narrowed by
-// vendor, hidden revisions, port physics and search text.
 using System;
 using System.Data;
 using System.Linq;
@@ -8,6 +6,10 @@ using EcEniEngine;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls
 {
+    /// <summary>
+    /// The slave picker of SlaveAddForm: the ESI catalogue of EsiGroupListView narrowed by vendor,
+    /// hidden revisions, port physics and search text.
+    /// </summary>
     public class SlaveGroupListView : EsiGroupListView
     {
         /// <summary>

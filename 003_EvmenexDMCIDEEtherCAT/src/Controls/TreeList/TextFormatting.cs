@@ -1,9 +1,11 @@
-// Stands in for the tree-list text format: colours, padding and the TextRenderer flags.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls.TreeList
 {
+    /// <summary>
+    /// The tree-list text format: colours, padding and the TextRenderer flags.
+    /// </summary>
     public class TextFormatting
     {
         public Color BackColor { get; set; } = Color.Transparent;

@@ -1,9 +1,11 @@
-// Stands in for the tree-list column: caption, bound field, font and the rectangle the list computed for it.
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Evmenex.DMC.IDE.EtherCAT.Controls.TreeList
 {
+    /// <summary>
+    /// The tree-list column: caption, bound field, font and the rectangle the list computed for it.
+    /// </summary>
     public class TreeListColumn
     {
         public TreeListColumn(string fieldname, string caption)

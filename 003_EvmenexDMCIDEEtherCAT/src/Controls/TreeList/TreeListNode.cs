@@ -1,6 +1,8 @@
-// Stands in for a tree-list node; its id is its creation order, so ids sort in the order nodes were made.
 namespace Evmenex.DMC.IDE.EtherCAT.Controls.TreeList
 {
+    /// <summary>
+    /// A tree-list node; its id is its creation order, so ids sort in the order nodes were made.
+    /// </summary>
     public class TreeListNode
     {
         private static int _Count = 0;

@@ -1,4 +1,3 @@
-// Stands in for the slave picker of DeviceMapIOEditForm: the master's slaves, one to choose.
 using System.Drawing;
 using System.Windows.Forms;
 using EcCore;

@@ -1,4 +1,3 @@
-// Stands in for the variable picker of DeviceMapIOEditForm: the slave's input or output variables.
 using System.Windows.Forms;
 using EcCore;
 

@@ -1,4 +1,3 @@
-// Stands in for the master advanced options page: the device settings in a property grid.
 using System.Windows.Forms;
 using EcCore;
 

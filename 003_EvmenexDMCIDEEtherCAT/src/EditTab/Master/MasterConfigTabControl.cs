@@ -1,5 +1,3 @@
-// Stands in for the master device map page: the axis, IO, analog and register maps of the
-// configuration; the IO and analog maps can be added to and edited with DeviceMapIOEditForm.
 using System;
 using System.Windows.Forms;
 using EcCore;

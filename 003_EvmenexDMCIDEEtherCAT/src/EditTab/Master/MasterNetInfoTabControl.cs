@@ -1,4 +1,3 @@
-// Stands in for the master network page: the slaves on the bus in order, with their identity.
 using System.Windows.Forms;
 using EcCore;
 

@@ -1,4 +1,3 @@
-// Stands in for the master process image page: every process variable of the slaves.
 using System.Windows.Forms;
 using EcCore;
 

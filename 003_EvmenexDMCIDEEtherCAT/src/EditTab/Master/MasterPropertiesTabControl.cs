@@ -1,4 +1,3 @@
-// Stands in for the master properties page: name, description and settings of the master device.
 using System.Windows.Forms;
 using EcCore;
 

@@ -1,4 +1,3 @@
-// Stands in for the slave EoE page; the slave page never shows it, so it only keeps the slave and the context.
 using System.ComponentModel;
 
 namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave

@@ -1,4 +1,3 @@
-// Stands in for the slave information page: the identity the ESI catalogue gave the slave, read only.
 using System.Windows.Forms;
 using EcCore;
 

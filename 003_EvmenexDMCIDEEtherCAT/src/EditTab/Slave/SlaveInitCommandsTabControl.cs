@@ -1,4 +1,3 @@
-// Stands in for the slave's CoE init command page: lists the commands and adds, edits and deletes them through SlaveInitCommandEditForm.
 using System;
 using System.Linq;
 using System.Windows.Forms;

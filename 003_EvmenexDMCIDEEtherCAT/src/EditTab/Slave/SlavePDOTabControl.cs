@@ -1,4 +1,3 @@
-// Stands in for the slave PDO page: assigns the slave's PDOs and edits the entries of one, picking new entries with EsiEditPDOSelectForm.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-// Stands in for the slave properties page: name, address and type, and the mailbox polling period it edits.
 using System;
 using System.Windows.Forms;
 using EcCore;

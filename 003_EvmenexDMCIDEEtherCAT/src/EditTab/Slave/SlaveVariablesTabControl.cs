@@ -1,4 +1,3 @@
-// Stands in for the slave variables page: the process-image variables of the assigned PDO entries.
 using System.Windows.Forms;
 using EcCore;
 
