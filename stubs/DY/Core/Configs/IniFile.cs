@@ -1,3 +1,4 @@
+// Stands in for the DY framework's INI file: reads and writes go straight to the file.
 using System;
 using System.Collections.Generic;
 using System.IO;

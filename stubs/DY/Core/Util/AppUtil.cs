@@ -1,3 +1,4 @@
+// Stands in for the DY framework's application helpers: whether it runs inside Visual Studio.
 using System;
 using System.Diagnostics;
 

@@ -1,3 +1,4 @@
+// Stands in for the DY framework's localization base: program culture and resources.
 using System.Globalization;
 using System.Resources;
 using System.Threading;

@@ -1,5 +1,4 @@
-// Stands in for the declarations of the native master's managed glue that this wrapper uses but
-// does not define: enums, record and delegate types, handle helper and the notification parsers.
+// Stands in for the native master's managed glue that the EcMasterDotNet wrapper uses.
 using System;
 using System.Runtime.InteropServices;
 
