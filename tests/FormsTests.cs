@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DY.Drawing.Graphic2DEntities;
 using Evmenex.DMC.IDE.Core;
@@ -53,8 +54,6 @@ namespace EvmenexDMCIDE.Tests
         }
 
         static Point2D P(double x, double y) => new Point2D(x, y);
-
-        static TreeView ExplorerTree(MainForm main) => main.GetDockPanel().Contents.OfType<Form>().Single(c => c.Text == "控制卡").Controls.OfType<TreeView>().Single();
 
         // A right click on the card tree at the point: the tree's mouse handler, then the menu it chose (none: null) opens there.
         static ContextMenuStrip RightClick(TreeView tree, Point at)
@@ -256,7 +255,7 @@ namespace EvmenexDMCIDE.Tests
             using (var main = new MainForm())
             {
                 main.Show();
-                var tree = ExplorerTree(main);
+                var tree = StartTests.CardTree(main);
                 Func<int, bool> trace = i =>
                 {
                     var menu = RightClick(tree, tree.Nodes[i].Bounds.Location);
@@ -275,7 +274,7 @@ namespace EvmenexDMCIDE.Tests
             using (var main = new MainForm())
             {
                 main.Show();
-                var tree = ExplorerTree(main);
+                var tree = StartTests.CardTree(main);
                 Item(RightClick(tree, tree.Nodes[0].Bounds.Location), "运动曲线").PerformClick();
                 var docs = main.GetDockPanel().Documents.Cast<Form>().ToList();
                 string name = MotionControllerContext.Manager.Items[0].Name;
