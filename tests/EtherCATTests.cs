@@ -506,13 +506,55 @@ namespace EvmenexDMCIDE.Tests
             Named<DataGridView>(page, "dataGridView_slots_info").Rows[0].Selected = true;
             Named<Button>(page, "button_add").PerformClick();
             var node = MasterNode(ctx).Nodes[0];
+            string shown = null;
             Dialogs(() => Menu(ctx, node.Nodes[0], "toolStripMenuItem_slotinsert"), f =>
             {
-                Find<ListBox>(f).SelectedIndex = 1;
+                var list = Find<ListBox>(f);
+                list.SelectedIndex = 1;
+                shown = list.GetItemText(list.SelectedItem);
                 Named<Button>(f, "确定").PerformClick();
             });
+            Assert.Equal("SDO8   (Sample 8 Digital Out)", shown);
             Assert.Equal(new[] { "Slot 1.SDI8", "Slot 2.SDO8" }, node.Nodes.Cast<TreeNode>().Select(n => n.Text));
             Assert.Equal(0x1601u, Assert.Single(slave.PdosData.OutputPdos).Index);
+        }
+
+        [Fact]
+        public void CardMenuOffersTheEtherCATProjectOnTheEtherCATCardWhoseFileKeepsTheBusThroughAClose()
+        {
+            Environment.SetEnvironmentVariable("LTDMC_SIM_CARDS", "5=0x15064;6=0x3800");
+            var ctx = StartMain();
+            var tree = StartTests.CardTree(Main);
+            string[] project = { "打开EtherCAT工程...", "保存EtherCAT工程", "EtherCAT工程另存为...", "关闭EtherCAT工程" };
+            Func<int, ToolStripItem[]> items = i =>
+            {
+                var at = tree.Nodes[i].Bounds.Location;
+                Raise(tree, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, at.X, at.Y, 0));
+                tree.ContextMenuStrip.Show(tree, at);
+                tree.ContextMenuStrip.Close();
+                return project.Select(t => tree.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(x => x.Text == t)).ToArray();
+            };
+            Assert.All(items(1), x => Assert.False(x.Available));
+            var ecat = items(0);
+            Assert.All(ecat, x => Assert.True(x.Available));
+
+            Bus(ctx);
+            ctx.TreeView.UpdateTreeView();
+            string file = Path.Combine(Path.GetTempPath(), "ecat-" + Guid.NewGuid().ToString("N") + ".ecc");
+            try
+            {
+                Assert.True(ctx.TreeView.SaveProject(file));
+                ecat[3].PerformClick();
+                Assert.Empty(ctx.Device.Slaves);
+                Assert.Empty(MasterNode(ctx).Nodes);
+                Assert.True(ctx.TreeView.OpenProject(file));
+                Assert.Equal(Names, ctx.Device.Slaves.Select(s => s.Name));
+                Assert.Equal(Names, MasterNode(ctx).Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         [Fact]

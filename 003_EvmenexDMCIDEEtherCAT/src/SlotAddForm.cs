@@ -26,6 +26,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             ShowInTaskbar = false;
             listBox_modules.SetBounds(10, 10, 340, 245);
+            listBox_modules.FormattingEnabled = true;
             listBox_modules.Format += (s, e) => e.Value = ((EcSlaveCfgMdp.ModuleEntry)e.ListItem).ModuleType + "   (" + ((EcSlaveCfgMdp.ModuleEntry)e.ListItem).ModuleName + ")";
             listBox_modules.Items.AddRange(slave.MdpData.Modules.SelectMany(m => m.ModuleEntries).ToArray());
             listBox_modules.DoubleClick += (s, e) => button_ok_Click();
