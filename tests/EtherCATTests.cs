@@ -558,6 +558,26 @@ namespace EvmenexDMCIDE.Tests
         }
 
         [Fact]
+        public void AFailedProjectOpenShowsTheEmptyConfigurationInTheTree()
+        {
+            var ctx = StartMain();
+            Bus(ctx);
+            ctx.TreeView.UpdateTreeView();
+            string file = Path.Combine(Path.GetTempPath(), "junk-" + Guid.NewGuid().ToString("N") + ".ecc");
+            File.WriteAllText(file, "not an EtherCAT project");
+            try
+            {
+                Assert.False(ctx.TreeView.OpenProject(file));
+                Assert.Same(ctx.Device, MasterNode(ctx).Tag);
+                Assert.Empty(MasterNode(ctx).Nodes);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void EditReusesOneDocumentAndTheMenuExportsAndImportsEniAndShowsTheDebugWindow()
         {
             var ctx = StartMain();

@@ -845,8 +845,15 @@ namespace Evmenex.DMC.IDE.EtherCAT
                 Stream s = File.Open(filename, FileMode.Open, FileAccess.Read);
                 this.AppInstance.Configuration.Load(s, "EtherCAT");
                 s.Close();
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+            finally
+            {
                 // Loading may be called from a worker thread, and the tree may only be touched on
-                // its own thread.
+                // its own thread. The tree is refreshed after a failed load too.
                 if (tv.InvokeRequired)
                 {
                     tv.Invoke(new MethodInvoker( () => { this.UpdateTreeView(); }));
@@ -855,10 +862,6 @@ namespace Evmenex.DMC.IDE.EtherCAT
                 {
                     this.UpdateTreeView();
                 }
-            }
-            catch (Exception ex)
-            {
-                return false;
             }
             return true;
         }
