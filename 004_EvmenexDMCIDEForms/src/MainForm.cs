@@ -78,14 +78,18 @@ namespace Evmenex.DMC.IDE.Forms
             this.contextMenu_Card.Items.Add("跟踪配置...", null, (sender, e) => EditTraceConfiguration((CardItem)treeView_Cards.SelectedNode.Tag));
             this.contextMenu_Card.Items.Add("下载RTEX配置", null, (sender, e) => DownloadRTEX((CardItem)treeView_Cards.SelectedNode.Tag));
             this.contextMenu_Card.Items.Add("运动曲线", null, (sender, e) => { CardItem card = (CardItem)treeView_Cards.SelectedNode.Tag; StartCurvePosition(card); StartCurveSpeed(card); StartCurvePath(card); });
-            this.contextMenu_Card.Opening += (sender, e) => this.contextMenu_Card.Items[1].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).RTEXContext != null;
             Func<EtherCATTreeView> ecat = () => ((CardItem)treeView_Cards.SelectedNode.Tag).EtherCATContext.TreeView;
             this.contextMenu_Card.Items.Add("打开EtherCAT工程...", null, (sender, e) => ecat().OpenProject());
             this.contextMenu_Card.Items.Add("保存EtherCAT工程", null, (sender, e) => ecat().SaveProject());
             this.contextMenu_Card.Items.Add("EtherCAT工程另存为...", null, (sender, e) => ecat().SaveAsProject());
             this.contextMenu_Card.Items.Add("关闭EtherCAT工程", null, (sender, e) => ecat().CloseProject());
-            this.contextMenu_Card.Opening += (sender, e) => { for (int i = 3; i < 7; i++) this.contextMenu_Card.Items[i].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).EtherCATContext != null; };
-            this.contextMenu_Card.Opening += (sender, e) => this.contextMenu_Card.Items[0].Visible = ((CardItem)treeView_Cards.SelectedNode.Tag).TraceConfiguration != null;
+            this.contextMenu_Card.Opening += (sender, e) =>
+            {
+                CardItem card = (CardItem)treeView_Cards.SelectedNode.Tag;
+                this.contextMenu_Card.Items[0].Visible = card.TraceConfiguration != null;
+                this.contextMenu_Card.Items[1].Visible = card.RTEXContext != null;
+                for (int i = 3; i < 7; i++) this.contextMenu_Card.Items[i].Visible = card.EtherCATContext != null;
+            };
             this.treeView_Cards.Dock = DockStyle.Fill;
             this.treeView_Cards.ImageList = new ImageList();
             this.treeView_Cards.MouseDown += treeView_Cards_MouseDown;
