@@ -103,9 +103,9 @@ namespace DraneZa
 
             if (text.IndexOf('@') == -1) return text;
 
-            // Every key is replaced throughout the text, in dictionary order. For example, id
+            // Every key is replaced throughout the text, longest key first. For example, id
             // Brand with text Foo turns "by @Brand" into "by Foo".
-            return _items.Aggregate(text,
+            return _items.OrderByDescending(item => item.Key.Length).Aggregate(text,
                     (current, item) => current.Replace("@" + item.Key, item.Value));
         }
     }
