@@ -427,8 +427,17 @@ namespace DraneZa.Language
             // "Languages\7\". All files matching the filter are merged into one dictionary.
             dict = new Dictionary<int, BrireRa>();
 
-            // GetFiles is outside the try, so a missing folder throws out of this method.
-            var files = Directory.GetFiles(LanguagePath + languageId, fileFilterPattern);
+            // A folder that cannot be listed is logged and fails the whole language.
+            string[] files;
+            try
+            {
+                files = Directory.GetFiles(LanguagePath + languageId, fileFilterPattern);
+            }
+            catch (Exception ex)
+            {
+                LogManager.GlobalLogger.LogException("AlroFen.LoadLanguage(" + languageId + ")", ex);
+                return false;
+            }
 
             foreach (var file in files)
             {
