@@ -224,6 +224,8 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
         public void ListDevice()
         {
             this.InitTable();
+            if (_DataTable == null)
+                return;
 
             SetData(_DataTable);
 
