@@ -153,6 +153,8 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
         public void ListDevice()
         {
             InitTable();
+            if (_DataTable == null)
+                return;
             SetData(_DataTable);
 
             // Counts vendor, file and device rows together. For example, 1 vendor, 2 files and 8
