@@ -84,6 +84,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
             if (_Slave == null)
             {
                 this.DataSource = null;
+                _DataTable = null;
                 return;
             }
 
