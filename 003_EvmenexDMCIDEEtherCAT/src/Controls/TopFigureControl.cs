@@ -272,6 +272,8 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
                 }
 
                 // line two
+                if (col == 0)
+                    break;
                 col--;
                 row++;
                 isLastInRow = true;
@@ -378,7 +380,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
 
             // Derived from the control width, while Draw uses the bitmap width; both follow
             // this.Width.
-            gapCount = (this.Width - x) / (width + spacing);
+            gapCount = (this.Width - x + spacing) / (width + spacing);
             row = (pt.Y - y) / (height + spacing);
             // Points left of the first column or in a spacing gap still map to a column by integer
             // division.
