@@ -305,6 +305,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
             //先做连接 因为这边的设备已经添加到这边了，所以这边可以直接开启了
             bool res = false;
 
+            if (_Device == null) return false;
+
             if (!_Device.IsConnected)
             {
                 //新开卡不需要打开设备
