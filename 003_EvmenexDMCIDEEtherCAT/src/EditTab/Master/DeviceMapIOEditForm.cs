@@ -134,9 +134,9 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
 						int lPos = name.IndexOf('(');
 						int rPos = name.IndexOf(')');
 						// Takes the text between the first '(' and the first ')' of the PDO name,
-						// e.g. "Out (FM2118)" gives "FM2118"; the PDO name is assumed to contain
-						// both brackets in that order.
-						String FM0200_Device = name.Substring(lPos + 1, rPos - lPos - 1);
+						// e.g. "Out (FM2118)" gives "FM2118"; a PDO name without both brackets in
+						// that order gives an empty string.
+						String FM0200_Device = (lPos >= 0 && rPos > lPos) ? name.Substring(lPos + 1, rPos - lPos - 1) : "";
 						if (FM0200_Device.CompareTo("FM2118") == 0 ||
 							FM0200_Device.CompareTo("FM2108") == 0 ||
 							FM0200_Device.CompareTo("FM1118") == 0 ||
@@ -171,7 +171,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Master
 						String name = mapVariable.Pdo.Name;
 						int lPos = name.IndexOf('(');
 						int rPos = name.IndexOf(')');
-						String FM0200_Device = name.Substring(lPos + 1, rPos - lPos - 1);
+						String FM0200_Device = (lPos >= 0 && rPos > lPos) ? name.Substring(lPos + 1, rPos - lPos - 1) : "";
 						if (FM0200_Device.CompareTo("FM2118") == 0 ||
 							FM0200_Device.CompareTo("FM2108") == 0 ||
 							FM0200_Device.CompareTo("FM1118") == 0 ||
