@@ -177,7 +177,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
             comboBox_OPMode.Items.Clear();
             foreach (EcSlaveCfgDc.OpModeEntry op in slave.DcData.OpModes)
             {
-                if (!opMode.IsUserDefined && op.IsUserDefined)
+                if ((opMode == null || !opMode.IsUserDefined) && op.IsUserDefined)
                 {
                     continue;
                 }
@@ -186,7 +186,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
             for (Int32 i = 0; i < comboBox_OPMode.Items.Count; i++)
             {
                 ComboBoxOpMode entry = comboBox_OPMode.Items[i] as ComboBoxOpMode;
-                if (entry.Entry.Name == opMode.Name)
+                if (opMode != null && entry.Entry.Name == opMode.Name)
                 {
                     comboBox_OPMode.SelectedItem = entry;
                     break;
@@ -266,6 +266,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
                     }
                 }
             }
+            radioButton_Overwrite_Sync1_User.Checked = opMode.SyncUnit1.Mode == EcSlaveCfgDc.ECylceTime.CT_USER;
             numericUpDown_Overwrite_Sync1_User.Value = (Decimal)(opMode.SyncUnit1.CycleTime);
             numericUpDown_Overwrite_Sync1_Shift.Value = (Decimal)(opMode.SyncUnit1.ShiftTime);
 
