@@ -84,13 +84,14 @@ namespace Evmenex.DMC.IDE.EtherCAT.EditTab.Slave
         }
 
         /// <summary>
-        /// True only when the flags contain WriteOnly; an empty flag list gives false.
+        /// True when the flags contain WriteOnly or ReadWrite; an empty flag list gives false.
         /// </summary>
         public bool CanWrite(EcCore.EcSlaveCfgCoe.OdSubEntry entry)
         {
             for (int i = 0; i < entry.Flags.Count; i++)
             {
-                if (entry.Flags[i] == EcEniEngine.EcEniSlaveCoe.ECoeOdFlags.WriteOnly)
+                if (entry.Flags[i] == EcEniEngine.EcEniSlaveCoe.ECoeOdFlags.WriteOnly
+                    || entry.Flags[i] == EcEniEngine.EcEniSlaveCoe.ECoeOdFlags.ReadWrite)
                 {
                     return true;
                 }
