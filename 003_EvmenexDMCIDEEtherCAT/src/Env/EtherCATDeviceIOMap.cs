@@ -169,7 +169,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Env
                 foreach (EcSlaveCfgVariables.Variable variable in varData.Variables)
                 {
                     //过滤空变量
-                    if (variable != null && variable.IsAlignmentEntry)
+                    if (variable == null || variable.IsAlignmentEntry)
                     {
                         continue;
                     }
