@@ -881,7 +881,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
                             {
                                 EtherCATSlavePDOInfo pdoInfoNNN = new EtherCATSlavePDOInfo();
                                 pdoInfoNNN.Filter = (int)_filter;
-                                pdoInfoNNN.PdoIndex = pdoIndex + k;
+                                pdoInfoNNN.PdoIndex = pdoIndex + (uint)i * k;
                                 pdoInfoNNN.PdoSubIndex = pdoSubIndex;
                                 pdoInfoNNN.PdoDataType = pdoDataType;
                                 pdoInfoNNN.PdoName = name;
