@@ -113,10 +113,10 @@ namespace Evmenex.DMC.IDE.EtherCAT
             {
                 // Pending is polled instead of blocking in AcceptTcpClient, so the loop can notice
                 // the flag change.
-                if (!_Tcp.Pending())
-                    continue;
                 try
                 {
+                    if (!_Tcp.Pending())
+                        continue;
                     TcpClient client = _Tcp.AcceptTcpClient();
 
                     EtherCATClientBase newClient = null;
@@ -321,7 +321,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
                         }
                         else
                         {
-                            Thread.Sleep(1);
+                            break;
                         }
                     }
                     catch(System.Exception ex)
