@@ -48,7 +48,7 @@ namespace Evmenex.DMC.IDE.EtherCAT
         /// The array is fixed at 4 elements when marshalled, so managed code must supply exactly 4
         /// values.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.R8)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
         public uint[] dwProductCode;
     }
 }
