@@ -111,9 +111,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
         }
         public void UpdateTreeView(TreeNode rootnode)
         {
-            // This reads Nodes[0] of the host tree before the null check below, so the host tree
-            // needs at least one top-level node.
-            int iTreeView = _RootNode.TreeView.Nodes[0].Nodes.Count;
+            // This reads Nodes[0] of the host tree only when a root node sits in a non-empty tree.
+            int iTreeView = (_RootNode != null && _RootNode.TreeView != null && _RootNode.TreeView.Nodes.Count > 0) ? _RootNode.TreeView.Nodes[0].Nodes.Count : 0;
             if (rootnode != null)
             {
                 this._RootNode = rootnode;
@@ -289,9 +288,8 @@ namespace Evmenex.DMC.IDE.EtherCAT
                             && (s.EniSlave.IconAsBytes != null))))
                 {
                     image8bit = s.EniSlave.IconAsBytes;
-                    // ArrayToImage may return null here. Unlike the device branch above, this one
-                    // does not fall back to the default icon.
-                    im = Utility.ArrayToImage(image8bit);
+                    // ArrayToImage may return null here, in which case the default icon is used.
+                    im = Utility.ArrayToImage(image8bit) ?? EtherCAT.Properties.Resources.ecat;
                 }
                 bool isSame = false;
                 for (int j = 0; (j < imagelist.Images.Keys.Count); j = (j + 1))
@@ -911,17 +909,19 @@ namespace Evmenex.DMC.IDE.EtherCAT
         }
         public bool SaveProject(string filename)
         {
-            // The old file is deleted before the new one is written. A failed Save leaves no
-            // project file at all.
-            if (File.Exists(filename))
-            {
-                File.Delete(filename);
-            }
+            // The new file is written first and only then replaces the old one, so a failed Save
+            // keeps the old project file.
             try
             {
-                Stream s = File.Open(filename, FileMode.Create, FileAccess.Write);
+                string tmpname = filename + ".tmp";
+                Stream s = File.Open(tmpname, FileMode.Create, FileAccess.Write);
                 this.AppInstance.Configuration.Save(s, false);
                 s.Close();
+                if (File.Exists(filename))
+                {
+                    File.Delete(filename);
+                }
+                File.Move(tmpname, filename);
             }
             catch (Exception ex)
             {
@@ -1138,15 +1138,22 @@ namespace Evmenex.DMC.IDE.EtherCAT
                 return;
             }
             string eniPath = dlg.FileName;
-            this.ImportEni(dev, eniPath);
+            if (!this.ImportEni(dev, eniPath))
+            {
+                MessageBoxEx.ShowErrorMessage("导入失败!");
+                return;
+            }
             // The tree is rebuilt for this device only, before the cycle time and addresses are
             // updated.
             this.UpdateTreeViewNodeDevice(node);
             int iCycletimeUs = 0;
-            MotionControllerResult rt = Motion.EtherCATGetCycleTime(ref iCycletimeUs);
-            // The controller's cycle time replaces the imported one. It is written even when the
-            // call fails, in which case the value stays 0.
-            dev.SettingsData.Settings.CycleTimeUs = (uint)iCycletimeUs;
+            MotionControllerResult rt = (Motion != null) ? Motion.EtherCATGetCycleTime(ref iCycletimeUs) : MotionControllerResult.NotOpened;
+            // The controller's cycle time replaces the imported one, but only when the call
+            // succeeds.
+            if (rt == MotionControllerResult.OK)
+            {
+                dev.SettingsData.Settings.CycleTimeUs = (uint)iCycletimeUs;
+            }
             this._Context.UpdateAddress();
         }
         private void toolStripMenuItem_edit_Click(object sender, EventArgs e)
