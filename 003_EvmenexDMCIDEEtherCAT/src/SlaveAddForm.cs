@@ -345,10 +345,14 @@ namespace Evmenex.DMC.IDE.EtherCAT
                     }
                     catch (Exception)
                     {
-                        throw;
                     }
                 });
 
+            }
+            else
+            {
+                button_ok.Enabled = true;
+                button_cancel.Enabled = true;
             }
 
 
