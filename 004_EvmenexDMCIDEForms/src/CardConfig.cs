@@ -19,13 +19,20 @@ namespace Evmenex.DMC.IDE.Forms
     {
         #region 连续插补数据
         /// <summary>
-        /// Unlike the other sections, this getter has no null check, so it can return null after
-        /// loading a file that lacks this field.
+        /// Like the other sections, this getter recreates the collection when loading a file that
+        /// lacks this field leaves it null.
         /// </summary>
         private ContinuousCrdCollection _ContinuousCrds = new ContinuousCrdCollection();
         public ContinuousCrdCollection ContinuousCrds
         {
-            get { return _ContinuousCrds; }
+            get
+            {
+                if (_ContinuousCrds == null)
+                {
+                    _ContinuousCrds = new ContinuousCrdCollection();
+                }
+                return _ContinuousCrds;
+            }
         }
         #endregion
         #region 轴名称数据
