@@ -77,7 +77,7 @@ namespace Evmenex.DMC.IDE.Forms
         public void InvokeMotionConnectAfter()
         {
             OnMotionConnectAfter();
-            if (AutoRefreshEnabled && !_IsAutoRefresh)
+            if (AutoRefreshEnabled && (!_IsAutoRefresh || _IsAutoRefreshStop))
             {
                 RunAutoRefresh();
             }
@@ -109,11 +109,13 @@ namespace Evmenex.DMC.IDE.Forms
         private bool _IsAutoRefreshPause = false;
         private bool _IsAutoRefreshPausing = false;
         private bool _IsAutoRefreshStop = false;
+        private int _AutoRefreshGeneration = 0;
 
         private void RunAutoRefresh()
         {
             // Prevents a second worker when load and reconnect both start polling.
-            if (_IsAutoRefresh) return;
+            if (_IsAutoRefresh && !_IsAutoRefreshStop) return;
+            int generation = ++_AutoRefreshGeneration;
             _IsAutoRefresh = true;
             _IsAutoRefreshPause = false;
             _IsAutoRefreshPausing = false;
@@ -125,9 +127,9 @@ namespace Evmenex.DMC.IDE.Forms
             System.Threading.ThreadPool.QueueUserWorkItem(b =>
             {
                 AutoRefreshInit();
-                while (_IsAutoRefresh)
+                while (_IsAutoRefresh && generation == _AutoRefreshGeneration)
                 {
-                    if (_IsAutoRefreshStop)
+                    if (_IsAutoRefreshStop || generation != _AutoRefreshGeneration)
                     {
                         break;
                     }
@@ -154,7 +156,10 @@ namespace Evmenex.DMC.IDE.Forms
                         break;
                     }
                 }
-                _IsAutoRefresh = false;
+                if (generation == _AutoRefreshGeneration)
+                {
+                    _IsAutoRefresh = false;
+                }
             });
         }
 
@@ -181,7 +186,7 @@ namespace Evmenex.DMC.IDE.Forms
             {
                 // Blocks the caller in 100 ms steps until the worker is paused; returns at once if
                 // none runs.
-                while (!_IsAutoRefreshPausing)
+                while (!_IsAutoRefreshPausing && _IsAutoRefresh)
                 {
                     Thread.Sleep(100);
                 }
