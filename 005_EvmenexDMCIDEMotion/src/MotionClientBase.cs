@@ -210,7 +210,7 @@ namespace Evmenex.DMC.IDE.Motion
             {
                 // Convert.ToInt32 turns a null result into 0, which counts as success. A
                 // non-numeric result throws here.
-                int r = Convert.ToInt32(result);
+                int r = result is uint ? unchecked((int)(uint)result) : Convert.ToInt32(result);
                 errorreuslt = !CheckResultCode(r);
             }
 
