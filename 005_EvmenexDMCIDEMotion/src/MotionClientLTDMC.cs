@@ -2180,7 +2180,7 @@ namespace Evmenex.DMC.IDE.Motion
         ///<summary>脉冲方式设置SEVON使能。</summary>
         public bool SetSevonPulse(UInt16 axis, UInt16 on_off)
         {
-            short rtn = LTDMC.dmc_set_sevon_enable(_CardId, axis, on_off);
+            short rtn;
            
             ushort sonpin=0;
             if (on_off == 0)
@@ -2191,6 +2191,7 @@ namespace Evmenex.DMC.IDE.Motion
             {
                 sonpin = 0;
             }
+            rtn = LTDMC.dmc_write_sevon_pin(_CardId, axis, sonpin);
             OutputMethodCall("dmc_write_sevon_pin", rtn, _CardId, axis, sonpin);   
           return IsOk(rtn);
         }
@@ -3927,9 +3928,9 @@ namespace Evmenex.DMC.IDE.Motion
                 OutputMethodCall("dmc_get_perline_time", rtn, _CardId, type, averagetemp, maxtemp, cyclestemp);    
                 return false;
             }
-            Averagetime = (uint)cyclestemp;
+            Averagetime = averagetemp;
             Maxtime = maxtemp;
-            Cycles=averagetemp;
+            Cycles=cyclestemp;
             return true;
         }
         #endregion
@@ -4431,9 +4432,9 @@ namespace Evmenex.DMC.IDE.Motion
         ///<summary>获取缓存中的数据</summary>
         public bool MessageBufferGetData(ushort index, int bufsize, ref string data)
         {
-            // The card writes into this 1024-byte buffer. bufsize is passed separately and is not
-            // compared with the buffer length here.
-            byte[] rbuf = new byte[1024];
+            // The card writes into this buffer, which holds at least 1024 bytes and at least
+            // bufsize bytes.
+            byte[] rbuf = new byte[Math.Max(bufsize, 1024)];
             UInt32 realsize=0;
             short rtn = LTDMC.dmc_message_buffer_get_data(_CardId, index, bufsize, rbuf, ref realsize);
             // An empty reply gives an empty string.
