@@ -559,8 +559,7 @@ namespace Evmenex.DMC.IDE.Motion
         public override MotionControllerResult SetLinerProfile(int liner, LinerProfile profile)
         {
             // The profile is stored on the queue before any card call, so LinerBegin uses it even
-            // when the card rejects the values. The method reports Success whatever the card
-            // returns.
+            // when the card rejects the values. A rejected card call is reported as Error.
             LinerDataItem data = LinerDatas[liner];
             data.LinerProfile = profile;
             bool ret = false;
@@ -571,18 +570,20 @@ namespace Evmenex.DMC.IDE.Motion
                     ret = Client.SetVectorProfileUnit((ushort)liner, profile.StartSpeed,
                         profile.Speed, profile.Acc, profile.Dec, profile.EndSpeed);
                     if (!ret)
-                    { }
+                    { return MotionControllerResult.Error; }
                 }
                 else
                 {
                     ret = Client.SetVectorProfileMulticoor((ushort)liner, profile.StartSpeed,
                         profile.Speed, profile.Acc, profile.Dec, profile.EndSpeed);
                     if (!ret)
-                    { }
+                    { return MotionControllerResult.Error; }
                 }
                 // Single mode sets the S-curve here. In Buffer mode LinerBegin sends it after the
                 // list is opened.
                 ret = Client.SetVectorSProfile((ushort)liner, profile.SCurve);
+                if (!ret)
+                { return MotionControllerResult.Error; }
             }
             else if (data.LinerMode == LinerModes.Buffer)
             {
@@ -592,7 +593,7 @@ namespace Evmenex.DMC.IDE.Motion
                     profile.Speed, profile.Acc, profile.Dec, profile.EndSpeed);
 
                 if (!ret)
-                { }
+                { return MotionControllerResult.Error; }
             }
             return MotionControllerResult.Success;
         }
