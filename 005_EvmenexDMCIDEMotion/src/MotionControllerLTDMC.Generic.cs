@@ -471,10 +471,10 @@ namespace Evmenex.DMC.IDE.Motion
 #region Simple or 16 Channels Latch
         public override MotionControllerResult LatchGetLTC(int axis, ref int ltc)
         {
-            // The latch channel is the zero-based axis index modulo 4. For example, index 5 gives
-            // channel 1 and index 8 gives channel 0. The controller is never touched, so this
+            // The latch channel is the zero-based axis index divided by 4. For example, index 5 gives
+            // channel 1 and index 8 gives channel 2. The controller is never touched, so this
             // always returns Success, even when disconnected.
-            int _ltc = ToAxisIndex(axis) % 4;
+            int _ltc = ToAxisIndex(axis) / 4;
             ltc = _ltc;
 
             return MotionControllerResult.Success;
