@@ -633,13 +633,18 @@ namespace Evmenex.DMC.IDE.Motion
         /// </summary>
         public override MotionControllerResult GetLinerNum(ref int num)
         {
-            // The result of the client call is not checked here, and this method returns Success
-            // in every case.
             bool retvalue = false;
             UInt32 linernum = 0;
             retvalue = this.Client.GetTotalLinerNum(ref linernum);
-            num = (int)linernum;
-            return MotionControllerResult.Success;
+            if (retvalue == true)
+            {
+                num = (int)linernum;
+                return MotionControllerResult.Success;
+            }
+            else
+            {
+                return MotionControllerResult.Error;
+            }
         }
 
         /// <summary>
