@@ -1411,6 +1411,7 @@ namespace Evmenex.DMC.IDE.Motion
         /// <summary>
         /// 设置项
         /// </summary>
+        [Serializable]
         public class SetItem
         {
             /// <summary>
