@@ -614,6 +614,13 @@ namespace EvmenexDMCIDE.Tests
                 Assert.Equal(Names, ctx.Device.Slaves.Select(s => s.Name));
                 Assert.Equal(2, master.Nodes.Count);
                 Assert.Equal(2000u, ctx.Device.SettingsData.Settings.CycleTimeUs);
+
+                // A file that is no ENI says so and leaves the device as it was.
+                Assert.Equal(R.Success, Motion.EtherCATSetCycleTime(1000));
+                File.WriteAllText(file, "no ENI");
+                Dialogs(() => Menu(ctx, master, "toolStripMenuItem_eni_imp"), pick);
+                Assert.Equal("导入失败!", Shown.Last());
+                Assert.Equal(2000u, ctx.Device.SettingsData.Settings.CycleTimeUs);
             }
             finally
             {
@@ -642,6 +649,21 @@ namespace EvmenexDMCIDE.Tests
             Raise(picture, "OnClick", EventArgs.Empty);
             Assert.Same(ctx.Device.Slaves[0], ctx.TreeView.RootNode.TreeView.SelectedNode.Tag);
             Assert.Same(ctx.Device.Slaves[0], Find<SlaveTabControl>(ctx.ConfigForm).Slave);
+
+            // A figure narrower than one node draws no node and returns; one node wide, the second slave turns into
+            // the next row, where a click finds it.
+            var figure = new TopFigureControl { Width = 60 };
+            foreach (var slave in ctx.Device.Slaves)
+                figure.NodeRoot.Nodes.Add(new TopFigureControl.TopNodeItem { Image = new System.Drawing.Bitmap(48, 48), Tag = slave });
+            var draw = new Thread(figure.RefreshUI) { IsBackground = true };
+            draw.Start();
+            Assert.True(draw.Join(5000));
+            object hit = null;
+            figure.Click += (s, e) => hit = ((TopFigureControl.ClickEventArgs)e).Obj;
+            figure.Width = 73;
+            Raise(Find<PictureBox>(figure), "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 49, 174, 0));
+            Raise(Find<PictureBox>(figure), "OnClick", EventArgs.Empty);
+            Assert.Same(ctx.Device.Slaves[1], (hit as TopFigureControl.TopNodeItem)?.Tag);
 
             var cfg = Front(Find<MasterConfigTabControl>(page));
             Find<ComboBox>(cfg).SelectedIndex = 1;
@@ -717,6 +739,10 @@ namespace EvmenexDMCIDE.Tests
                 var opMode = Named<ComboBox>(tab, "comboBox_OPMode");
                 opMode.SelectedItem = opMode.Items.Cast<object>().Single(o => o.ToString() == "DC synchron");
                 Assert.Equal("DC", drive.DcData.Settings.OpMode.Name);
+                // A stored user-defined Sync1 cycle shows as such when the drive is loaded again.
+                drive.DcData.Settings.OpMode.SyncUnit1.Mode = EcSlaveCfgDc.ECylceTime.CT_USER;
+                tab.SetSlave(drive);
+                Assert.True(Named<RadioButton>(tab, "radioButton_Overwrite_Sync1_User").Checked);
 
                 var coe = Front(Find<SlaveCoETabControl>(tab));
                 Find<CoEDictionaryListView>(coe).Select(0x607A, 0);
