@@ -18,8 +18,8 @@ namespace EvmenexDMCIDE.Tests
         [Fact]
         public void LanguageTextsComeFromActiveLanguageThenFallbackThenDefault()
         {
-            // AlroFen is a singleton that initializes once, so this is the only test that calls Init.
-            var dir = AlroFen.LanguagePath;
+            // LanguageManager is a singleton that initializes once, so this is the only test that calls Init.
+            var dir = LanguageManager.LanguagePath;
             Directory.CreateDirectory(dir + "1");
             Directory.CreateDirectory(dir + "2");
             File.WriteAllText(dir + "Languages.xml",
@@ -29,7 +29,7 @@ namespace EvmenexDMCIDE.Tests
             File.WriteAllText(Path.Combine(dir + "2", "texts.xml"),
                 "<texts key=\"2\"><item id=\"10\" text=\"Hallo\"/><item id=\"11\" text=\"Nur Deutsch\"/></texts>");
 
-            var lang = AlroFen.Instance;
+            var lang = LanguageManager.Instance;
             lang.Init();
 
             Assert.Equal(1u, lang.ActiveLanguageKey.Key);
@@ -46,14 +46,14 @@ namespace EvmenexDMCIDE.Tests
         [Fact]
         public void OemVariablesAreReplacedFromTheShippedData()
         {
-            Assert.Equal("About Evmenex DMC IDE", CalvaDex.Instance.ReplaceVariables("About @Product"));
-            Assert.Equal("About @Unknown", CalvaDex.Instance.ReplaceVariables("About @Unknown"));
+            Assert.Equal("About Evmenex DMC IDE", OemDataManager.Instance.ReplaceVariables("About @Product"));
+            Assert.Equal("About @Unknown", OemDataManager.Instance.ReplaceVariables("About @Unknown"));
         }
 
         [Fact]
         public void EmergencyErrorTextIsPickedByCodeAndFiltersAndFormatted()
         {
-            var dir = Path.Combine(AlroFen.StartDirectory, "EEC");
+            var dir = Path.Combine(LanguageManager.StartDirectory, "EEC");
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "test.xml"), "<errors>" +
                 "<error code=\"8130\" vendorId=\"2\" text=\"vendor 2\"/>" +
@@ -68,7 +68,7 @@ namespace EvmenexDMCIDE.Tests
             error.VendorId = 3;
             Assert.Equal("slave 1001 code 8130 reg 1 data 9 0", eec.GetErrorMessage(error));
             error.ErrorCode = 0xFF00;
-            Assert.Equal(AlroFen.Instance.GetText(77), eec.GetErrorMessage(error));
+            Assert.Equal(LanguageManager.Instance.GetText(77), eec.GetErrorMessage(error));
             error.ErrorCode = 0x1234;
             Assert.Null(eec.GetErrorMessage(error));
         }
@@ -148,7 +148,7 @@ namespace EvmenexDMCIDE.Tests
             LogManager.GlobalLogger.LogMsg((LogMsg)id);
             manager.UnregisterLogger(memory);
 
-            Assert.Contains(memory.GetEntries(), e => e.LogLevel == expected && e.Msg == AlroFen.Instance.GetText(id));
+            Assert.Contains(memory.GetEntries(), e => e.LogLevel == expected && e.Msg == LanguageManager.Instance.GetText(id));
         }
     }
 }

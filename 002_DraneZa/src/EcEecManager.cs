@@ -28,7 +28,7 @@ namespace DraneZa
         {
             get
             {
-                return AlroFen.StartDirectory + @"\EEC\";
+                return LanguageManager.StartDirectory + @"\EEC\";
             }
         }
 
@@ -59,7 +59,7 @@ namespace DraneZa
 
                 // A positive langid takes the text from the language manager. Zero or negative
                 // uses the entry's own text attribute.
-                string text = (e.LangId <= 0) ? e.Text : AlroFen.Instance[e.LangId].Text;
+                string text = (e.LangId <= 0) ? e.Text : LanguageManager.Instance[e.LangId].Text;
 
                 if (string.IsNullOrEmpty(text)) continue;
 

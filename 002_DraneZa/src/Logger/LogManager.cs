@@ -139,8 +139,8 @@ namespace DraneZa.Logger
             // args is null only when null is passed explicitly. Otherwise the text is used as a
             // format string, so its placeholders must match the arguments.
             if (args != null)
-                LogMsg(logLevel, string.Format(AlroFen.Instance[(int)msgId].Text, args));
-            else LogMsg(logLevel, AlroFen.Instance[(int)msgId].Text);
+                LogMsg(logLevel, string.Format(LanguageManager.Instance[(int)msgId].Text, args));
+            else LogMsg(logLevel, LanguageManager.Instance[(int)msgId].Text);
         }
 
         public void LogInternal(string msg)

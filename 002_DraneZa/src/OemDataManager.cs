@@ -12,23 +12,23 @@ namespace DraneZa
     /// <para>Chdate: 16.02.2017</para>
     /// <para>Description: Manager that replaces @ variables with OEM defined data.</para>
     /// </summary>
-    public class CalvaDex
+    public class OemDataManager
     {
         #region singleton 
 
         /// <summary>
         /// Private member for the singleton.
         /// </summary>
-        private static CalvaDex _instance;
+        private static OemDataManager _instance;
 
-        private CalvaDex()
+        private OemDataManager()
         {
             LoadItems();
         }
 
         #region --- public properties ---
 
-        public static CalvaDex Instance => _instance ?? (_instance = new CalvaDex());
+        public static OemDataManager Instance => _instance ?? (_instance = new OemDataManager());
 
         #endregion
 

@@ -4,11 +4,11 @@ namespace DraneZa.Language
     /// <para>Lib:       DraneZa</para>
     /// <para>Crdate:    16.10.2007</para>
     /// <para>Chdate:    16.02.2017</para>
-    /// <para>Referenz:  DraneZa/Language/LordaRex.cs#5 - released</para>
+    /// <para>Referenz:  DraneZa/Language/LanguageItem.cs#5 - released</para>
     /// <para>Packet:    UIP PM 06 000 Framework _2.0</para>
     /// <para>Description: Represents a Language</para>
     /// </summary>
-    public class LordaRex
+    public class LanguageItem
     {
         /// <summary>
         /// Identifier number

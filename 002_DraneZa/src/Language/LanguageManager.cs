@@ -12,12 +12,12 @@ namespace DraneZa.Language
     /// <para>Lib:       DraneZa</para>
     /// <para>Crdate:    16.10.2007</para>
     /// <para>Chdate:    21.01.2020</para>
-    /// <para>Referenz:  DraneZa/Language/AlroFen.cs#5 - released</para>
+    /// <para>Referenz:  DraneZa/Language/LanguageManager.cs#5 - released</para>
     /// <para>Packet:    UIP PM 06 000 Framework _2.0</para>
     /// <para>Description: Manages the language strings.
     /// </para>
     /// </summary>
-    public class AlroFen
+    public class LanguageManager
     {
         #region private members
 
@@ -34,27 +34,27 @@ namespace DraneZa.Language
         /// <summary>
         /// Private member for the singleton.
         /// </summary>
-        private static AlroFen _instance;
+        private static LanguageManager _instance;
 
         /// <summary>
         /// Private member for property ActiveLanguageKey.
         /// </summary>
-        private LordaRex _activeLanguageKey;
+        private LanguageItem _activeLanguageKey;
 
         /// <summary>
         /// Private member for property Languages.
         /// </summary>
-        private Collection<LordaRex> _languages;
+        private Collection<LanguageItem> _languages;
 
         /// <summary>
         /// Private member for property TextDictionary.
         /// </summary>
-        private Dictionary<int, BrireRa> _textDictionary;
+        private Dictionary<int, LanguageTextItem> _textDictionary;
 
         /// <summary>
         /// Private member for property FallbackTextDictionary.
         /// </summary>
-        private Dictionary<int, BrireRa> _fallbackTextDictionary;
+        private Dictionary<int, LanguageTextItem> _fallbackTextDictionary;
 
         #endregion
 
@@ -86,7 +86,7 @@ namespace DraneZa.Language
         /// <summary>
         /// The language currently active. Set to a different value to change the current loaded language.
         /// </summary>
-        public LordaRex ActiveLanguageKey
+        public LanguageItem ActiveLanguageKey
         {
             get => _activeLanguageKey;
             set
@@ -107,7 +107,7 @@ namespace DraneZa.Language
             }
         }
 
-        public Collection<LordaRex> Languages
+        public Collection<LanguageItem> Languages
         {
             get => _languages;
             private set => _languages = value;
@@ -117,7 +117,7 @@ namespace DraneZa.Language
         /// Contains the current language texts.
         /// </summary>
         /// <value>The language overview.</value>
-        public Dictionary<int, BrireRa> TextDictionary
+        public Dictionary<int, LanguageTextItem> TextDictionary
         {
             get => _textDictionary;
             private set => _textDictionary = value;
@@ -127,7 +127,7 @@ namespace DraneZa.Language
         /// Contains the fallback langauge texts.
         /// </summary>
         /// <value>The language overview.</value>
-        private Dictionary<int, BrireRa> FallbackTextDictionary
+        private Dictionary<int, LanguageTextItem> FallbackTextDictionary
         {
             get => _fallbackTextDictionary;
             set => _fallbackTextDictionary = value;
@@ -138,7 +138,7 @@ namespace DraneZa.Language
         /// </summary>
         /// <param name="id">The id.</param>
         /// <returns></returns>
-        public BrireRa this[int id]
+        public LanguageTextItem this[int id]
         {
             get
             {
@@ -156,7 +156,7 @@ namespace DraneZa.Language
                     return item;
                 }
 
-                var languageTextItem = new BrireRa
+                var languageTextItem = new LanguageTextItem
                 {
                     Text = GetText(id)
                 };
@@ -181,7 +181,7 @@ namespace DraneZa.Language
         /// Gets the instance of this singleton.
         /// </summary>
         /// <value>The instance.</value>
-        public static AlroFen Instance => _instance ?? (_instance = new AlroFen());
+        public static LanguageManager Instance => _instance ?? (_instance = new LanguageManager());
 
         #endregion singleton
 
@@ -189,9 +189,9 @@ namespace DraneZa.Language
 
         /// <summary>
         /// Private ctor for singleton.
-        /// Initializes a new instance of the <see cref="AlroFen"/> class.
+        /// Initializes a new instance of the <see cref="LanguageManager"/> class.
         /// </summary>
-        private AlroFen()
+        private LanguageManager()
         {
         }
 
@@ -228,7 +228,7 @@ namespace DraneZa.Language
         /// </summary>
         /// <param name="langId">The lang id.</param>
         /// <returns></returns>
-        public LordaRex FindItemById(uint langId)
+        public LanguageItem FindItemById(uint langId)
         {
             // Requires Init, since Languages is null before it. An unknown id returns the active
             // language, which may be null.
@@ -286,7 +286,7 @@ namespace DraneZa.Language
         protected bool LoadLanguages()
         {
             // Replaced up front, so a missing or unreadable file leaves an empty list.
-            Languages = new Collection<LordaRex>();
+            Languages = new Collection<LanguageItem>();
 
             var filePath = LanguagePath + LanguagesFileName;
 
@@ -308,7 +308,7 @@ namespace DraneZa.Language
             catch (Exception ex)
             {
                 // Languages parsed before an exception stay in the list.
-                LogManager.GlobalLogger.LogException("AlroFen.LoadLanguages()", ex);
+                LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguages()", ex);
                 return false;
             }
             finally
@@ -359,7 +359,7 @@ namespace DraneZa.Language
                     try
                     {
                         // A non-numeric key skips only this language.
-                        Languages.Add(new LordaRex
+                        Languages.Add(new LanguageItem
                         {
                             Key = uint.Parse(keyText),
                             Name = name,
@@ -370,7 +370,7 @@ namespace DraneZa.Language
                     }
                     catch (Exception e)
                     {
-                        LogManager.GlobalLogger.LogException("AlroFen.LoadLanguagesFromStream()", e);
+                        LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguagesFromStream()", e);
                     }
                 }
                 else
@@ -386,9 +386,9 @@ namespace DraneZa.Language
         /// Loads a language.
         /// </summary>
         /// <param name="languageItem">Language item.</param>
-        protected virtual bool LoadLanguage(LordaRex languageItem)
+        protected virtual bool LoadLanguage(LanguageItem languageItem)
         {
-            Dictionary<int, BrireRa> textDictionary;
+            Dictionary<int, LanguageTextItem> textDictionary;
 
             // The fallback is loaded only after the main language succeeded. If the fallback then
             // fails, the main texts are already in TextDictionary and false is returned.
@@ -402,7 +402,7 @@ namespace DraneZa.Language
             // check if we have a fallback language set
             if (languageItem.FallBack != 0)
             {
-                Dictionary<int, BrireRa> fallbackTextDictionary;
+                Dictionary<int, LanguageTextItem> fallbackTextDictionary;
 
                 if (LoadLanguage(languageItem.FallBack, languageItem.FileFilter, out fallbackTextDictionary) == false)
                 {
@@ -421,11 +421,11 @@ namespace DraneZa.Language
         /// <param name="languageId">Language id to load.</param>
         /// <param name="fileFilterPattern">File filter pattern.</param>
         /// <param name="dict">out dictionary.</param>
-        protected virtual bool LoadLanguage(uint languageId, string fileFilterPattern, out Dictionary<int, BrireRa> dict)
+        protected virtual bool LoadLanguage(uint languageId, string fileFilterPattern, out Dictionary<int, LanguageTextItem> dict)
         {
             // Texts come from a folder named after the language id under LanguagePath, e.g.
             // "Languages\7\". All files matching the filter are merged into one dictionary.
-            dict = new Dictionary<int, BrireRa>();
+            dict = new Dictionary<int, LanguageTextItem>();
 
             // A folder that cannot be listed is logged and fails the whole language.
             string[] files;
@@ -435,7 +435,7 @@ namespace DraneZa.Language
             }
             catch (Exception ex)
             {
-                LogManager.GlobalLogger.LogException("AlroFen.LoadLanguage(" + languageId + ")", ex);
+                LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguage(" + languageId + ")", ex);
                 return false;
             }
 
@@ -450,7 +450,7 @@ namespace DraneZa.Language
                 }
                 catch (Exception ex)
                 {
-                    LogManager.GlobalLogger.LogException("AlroFen.LoadLanguage(" + languageId + ")", ex);
+                    LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguage(" + languageId + ")", ex);
                     // One unreadable file fails the whole language, and the caller discards the
                     // partly filled dict.
                     return false;
@@ -467,7 +467,7 @@ namespace DraneZa.Language
             return true;
         }
 
-        private void LoadLanguage(Stream fileInStream, uint languageId, ref Dictionary<int, BrireRa> dict)
+        private void LoadLanguage(Stream fileInStream, uint languageId, ref Dictionary<int, LanguageTextItem> dict)
         {
             var fileInXmlReader = new XmlTextReader(fileInStream)
             {
@@ -493,7 +493,7 @@ namespace DraneZa.Language
                 }
                 catch (Exception e)
                 {
-                    LogManager.GlobalLogger.LogException("AlroFen.LoadLanguageFromStream(languageId=" + languageId + ")", e);
+                    LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguageFromStream(languageId=" + languageId + ")", e);
                 }
             }
 
@@ -532,9 +532,9 @@ namespace DraneZa.Language
                 }
 
                 // OEM values are replaced at load time, so they are fixed into the stored texts.
-                text = CalvaDex.Instance.ReplaceVariables(text);
-                tooltip = CalvaDex.Instance.ReplaceVariables(tooltip);
-                tooltipCaption = CalvaDex.Instance.ReplaceVariables(tooltipCaption);
+                text = OemDataManager.Instance.ReplaceVariables(text);
+                tooltip = OemDataManager.Instance.ReplaceVariables(tooltip);
+                tooltipCaption = OemDataManager.Instance.ReplaceVariables(tooltipCaption);
 
                 if (!string.IsNullOrEmpty(idText))
                 {
@@ -546,7 +546,7 @@ namespace DraneZa.Language
                         // logged and the first text is kept. A non-numeric id is logged the same
                         // way.
                         dict.Add(id,
-                                        new BrireRa
+                                        new LanguageTextItem
                                         {
                                             Id = id,
                                             Text = text,
@@ -556,7 +556,7 @@ namespace DraneZa.Language
                     }
                     catch (Exception e)
                     {
-                        LogManager.GlobalLogger.LogException("AlroFen.LoadLanguageFromStream(id=" + idText + ")", e);
+                        LogManager.GlobalLogger.LogException("LanguageManager.LoadLanguageFromStream(id=" + idText + ")", e);
                     }
                 }
                 else

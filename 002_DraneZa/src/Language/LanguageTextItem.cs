@@ -3,7 +3,7 @@ namespace DraneZa.Language
   /// <summary>
   /// One translated text with optional tooltip and tooltip caption, keyed by Id.
   /// </summary>
-  public class BrireRa
+  public class LanguageTextItem
   {
     public int Id { get; set; }
     public string Text { get; set; }
