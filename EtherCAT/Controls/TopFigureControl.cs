@@ -365,7 +365,7 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
             int index = 0;
             int row = 0;
             int col = 0;
-            int gapCount = 0;
+            int columnCount = 0;
 
             // Everything above the first node row belongs to the root, but only within its image's
             // horizontal span.
@@ -380,19 +380,19 @@ namespace Evmenex.DMC.IDE.EtherCAT.Controls
 
             // Derived from the control width, while Draw uses the bitmap width; both follow
             // this.Width.
-            gapCount = (this.Width - x + spacing) / (width + spacing);
+            columnCount = (this.Width - x + spacing) / (width + spacing);
             row = (pt.Y - y) / (height + spacing);
             // Points left of the first column or in a spacing gap still map to a column by integer
             // division.
             col = (pt.X - x) / (width + spacing);
             if (row % 2 == 0)
             {
-                index = row * gapCount + col;
+                index = row * columnCount + col;
             }
             else
             {
                 // Odd rows run right to left: with 4 columns, row 1 column 0 is index 1*4 + 3 = 7.
-                index = row * gapCount + (gapCount - col - 1);
+                index = row * columnCount + (columnCount - col - 1);
             }
 
             // Indices past the last node, such as empty cells in the final row, hit nothing.
