@@ -1061,7 +1061,7 @@ namespace Evmenex.DMC.IDE.Motion
                         // The numeric value of the IOMapType member is what reaches the hardware,
                         // so renumbering that enum changes what is sent. Both casts to ushort keep
                         // only the low 16 bits in an unchecked context.
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         // The second argument selects which axis signal is mapped. This block
@@ -1076,7 +1076,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map
                         = (mset.SetAxisELPIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 0, mapIOType, mapIO, filterIo);
@@ -1094,7 +1094,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisELNIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 1, mapIOType, mapIO, filterIo);
@@ -1106,7 +1106,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map
                         = (mset.SetAxisELNIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 1, mapIOType, mapIO, filterIo);
@@ -1124,7 +1124,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisORGIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 2, mapIOType, mapIO, filterIo);
@@ -1136,7 +1136,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map 
                         = (mset.SetAxisORGIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 2, mapIOType, mapIO, filterIo);
@@ -1154,7 +1154,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisEMGIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 3, mapIOType, mapIO, filterIo);
@@ -1166,7 +1166,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map 
                         = (mset.SetAxisEMGIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 3, mapIOType, mapIO, filterIo);
@@ -1184,7 +1184,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisDSTPIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 4, mapIOType, mapIO, filterIo);
@@ -1196,7 +1196,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map
                         = (mset.SetAxisDSTPIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 4, mapIOType, mapIO, filterIo);
@@ -1214,7 +1214,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisALMIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 5, mapIOType, mapIO, filterIo);
@@ -1226,7 +1226,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map
                         = (mset.SetAxisALMIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 5, mapIOType, mapIO, filterIo);
@@ -1243,7 +1243,7 @@ namespace Evmenex.DMC.IDE.Motion
                     for (int i = 0; i < axisNum; i++)
                     {
                         MotionControllerSetBase.AxisIOInMapItem map = (mset.SetAxisINPIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[i];
-                        ushort mapIOType = (ushort)(int)map.IOMapType;
+                        ushort mapIOType = (ushort)map.IOMapType;
                         ushort mapIO = (ushort)map.IOMapIndex;
                         double filterIo = map.IOFilterTime;
                         success = client.SetAxisIOMap(ToAxisIndex(i), 7, mapIOType, mapIO, filterIo);
@@ -1255,7 +1255,7 @@ namespace Evmenex.DMC.IDE.Motion
                 {
                     MotionControllerSetBase.AxisIOInMapItem map
                         = (mset.SetAxisINPIOMap.Value as MotionControllerSetBase.AxisIOInMapItem[])[index];
-                    ushort mapIOType = (ushort)(int)map.IOMapType;
+                    ushort mapIOType = (ushort)map.IOMapType;
                     ushort mapIO = (ushort)map.IOMapIndex;
                     double filterIo = map.IOFilterTime;
                     success = client.SetAxisIOMap(ToAxisIndex(index), 7, mapIOType, mapIO, filterIo);
