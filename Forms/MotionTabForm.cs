@@ -129,7 +129,7 @@ namespace Evmenex.DMC.IDE.Forms
                 AutoRefreshInit();
                 while (_IsAutoRefresh && generation == _AutoRefreshGeneration)
                 {
-                    if (_IsAutoRefreshStop || generation != _AutoRefreshGeneration)
+                    if (_IsAutoRefreshStop)
                     {
                         break;
                     }
