@@ -954,7 +954,10 @@ namespace Evmenex.DMC.IDE.Forms
 
         private void comboBox_objectType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (treeView_Objects.SelectedNode != null && treeView_Objects.SelectedNode.Level > 0)
+            // Only a PDO object takes its byte count from the variable type; selecting another
+            // object sets this combo too, and its own byte count stays.
+            if (treeView_Objects.SelectedNode != null && treeView_Objects.SelectedNode.Level > 0
+                && _TraceConfiguration.TraceObjects[treeView_Objects.SelectedNode.Index].DataType == TraceDataType.PDO)
             {
                 ComboBox comboBox = (ComboBox)sender;
                 int nTraceObjectIndex = treeView_Objects.SelectedNode.Index;

@@ -172,6 +172,7 @@ namespace EvmenexDMCIDE.Tests
             var card = FirstRunLocalCard();
             var original = card.TraceConfiguration;
             original.TraceObjects.Add(new TraceObject { DataType = TraceDataType.SetPositionDouble, DataIndex = 1, DataBytes = 8 });
+            original.TraceObjects.Add(new TraceObject { DataType = TraceDataType.ActPositionDouble, DataIndex = 2, DataBytes = 8, VarType = 2 });
             using (var form = new MotionTraceConfigForm(card.Motion, original))
             {
                 // The variable page is detached when the dialog loads, so its controls are looked up first.
@@ -184,6 +185,10 @@ namespace EvmenexDMCIDE.Tests
                 cycle.Value = 5;
                 tree.SelectedNode = tree.Nodes["Trace"].Nodes[0];
                 dataType.SelectedIndex = (int)TraceDataType.ActVelocityInt32;
+                // A click on an axis object sets the PDO variable-type combo from its stored type; its byte count stays.
+                var axis = tree.Nodes["Trace"].Nodes[1].Bounds;
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { new MouseEventArgs(MouseButtons.Left, 1, axis.X + 2, axis.Y + 2, 0) });
+                Assert.Same(tree.Nodes["Trace"].Nodes[1], tree.SelectedNode);
                 ok.PerformClick();
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -191,6 +196,7 @@ namespace EvmenexDMCIDE.Tests
                 Assert.NotSame(original, edited);
                 Assert.Equal((short)5, edited.TraceCycle);
                 Assert.Equal((TraceDataType.ActVelocityInt32, (short)0, (short)4), (edited.TraceObjects[0].DataType, edited.TraceObjects[0].DataIndex, edited.TraceObjects[0].DataBytes));
+                Assert.Equal((TraceDataType.ActPositionDouble, (short)2, (short)8), (edited.TraceObjects[1].DataType, edited.TraceObjects[1].DataIndex, edited.TraceObjects[1].DataBytes));
                 Assert.Equal((short)1, original.TraceCycle);
                 Assert.Equal((TraceDataType.SetPositionDouble, (short)1, (short)8), (original.TraceObjects[0].DataType, original.TraceObjects[0].DataIndex, original.TraceObjects[0].DataBytes));
             }
