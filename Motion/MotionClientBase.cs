@@ -31,6 +31,12 @@ namespace Evmenex.DMC.IDE.Motion
         /// CheckConnect.
         /// </summary>
         private int _LastErrorCode = 0;
+
+        /// <summary>
+        /// Number of failed calls. Two readings tell whether any call between them failed.
+        /// </summary>
+        public int ErrorCount { get { return _ErrorCount; } }
+        private int _ErrorCount = 0;
  
         /// <summary>
         /// 在发生错误的时候断开
@@ -133,12 +139,13 @@ namespace Evmenex.DMC.IDE.Motion
         /// </summary>
         protected bool IsOk(int res)
         {
-            // Every failure updates LastErrorCode. The timeout check runs only while connected and
-            // only for codes IsTimeoutCode accepts.
+            // Every failure updates LastErrorCode and ErrorCount. The timeout check runs only while
+            // connected and only for codes IsTimeoutCode accepts.
             bool ok = IsSuccessCode(res);
             if (!ok)
             {
                 _LastErrorCode = (int)res;
+                _ErrorCount++;
                 if (_IsConnected)
                 {
                     if (IsTimeoutCode(_LastErrorCode))

@@ -32,7 +32,9 @@ namespace Evmenex.DMC.IDE.Motion
             MotionControllerSetLTDMC mset = motionset as MotionControllerSetLTDMC;
             MotionClientLTDMC client = Client;           
             // success holds only the result of the latest call. A failure stops the current loop
-            // over axes or coordinates, and later settings are still attempted.
+            // over axes or coordinates, and later settings are still attempted; the client's error
+            // count tells at the end whether any call failed.
+            int errors = client.ErrorCount;
             bool success = false;
 
             if (mset.SetINP.Enabled)
@@ -1368,7 +1370,7 @@ namespace Evmenex.DMC.IDE.Motion
                 }
             }
 
-            return MotionControllerResult.Success;
+            return client.ErrorCount == errors ? MotionControllerResult.Success : MotionControllerResult.Error;
         }
     }
 }

@@ -191,6 +191,9 @@ namespace EvmenexDMCIDE.Tests
             Assert.NotEqual(want, Snap(items, 1));
             Ok(m.UploadSetting(MotionControllerSetTypes.Axis, 1), m.UploadSetting(MotionControllerSetTypes.Liner, 1));
             Assert.Equal(want, Snap(items, 1));
+            // A card that stops answering fails the download.
+            LTDMC.dmc_board_close();
+            Assert.Equal(R.Error, m.DownloadSetting(MotionControllerSetTypes.Axis, 1));
         }
 
         [Theory]
