@@ -751,11 +751,10 @@ internal partial class Module1
 	{
 		Encoding encoding = Encoding.GetEncoding(1252);
 		Encoding latin1 = Encoding.GetEncoding("ISO-8859-1");
-		// The string is encoded as 1252 but then converted as if it were UTF-8, and finally
-		// decoded as Latin-1. Non-ASCII characters can change on the way. The result is also cut
-		// at the first null character.
+		// The string is encoded as 1252, converted from 1252 to Latin-1 and decoded as Latin-1.
+		// The result is cut at the first null character.
 		byte[] bytes = encoding.GetBytes(val);
-		byte[] converted = Encoding.Convert(Encoding.UTF8, latin1, bytes);
+		byte[] converted = Encoding.Convert(encoding, latin1, bytes);
 		string text = latin1.GetString(converted);
 		return TrimAtNull(self, text);
 	}
@@ -2472,15 +2471,14 @@ internal partial class Module1
 					catch (OutOfMemoryException)
 					{
 						// If the larger reallocation fails, this retries with room for only two
-						// more slots. The size counter still grows by 4, so it can run ahead of
-						// the real capacity.
+						// more slots, and the size counter grows by those two.
 						IntPtr newBlock = Marshal.ReAllocHGlobal(new IntPtr(begin), new IntPtr((int)(*__pexit_list_size * 4u + 8u)));
 						// The end pointer is rebased onto the new block by keeping its byte
 						// distance from the old begin pointer. The old block must not be used
 						// after ReAllocHGlobal returns.
 						end = (delegate*<void>*)((nint)newBlock.ToPointer() - (nint)begin + (nint)end);
 						begin = (delegate*<void>*)newBlock.ToPointer();
-						*__pexit_list_size += 4u;
+						*__pexit_list_size += 2u;
 					}
 				}
 				*end = func;
